@@ -1,5 +1,28 @@
 namespace BloodBath
 {
+    #region Enumerations
+    public class EnumerationManager
+    {
+        public enum Menu { Main = 1, ContinueGame = 2, Options = 4, QuitGame = 5, Pause = 15 }
+        public enum MenuMain { StartNewGame = 1, ContinueGame, Options, Dashboard, BuyGame }
+        public enum MenuContinueGame { LoadGame = 1, Return }
+        public enum MenuOptions { Music = 1, Return }
+        public enum MenuQuitGame { Return = 1, Yes }
+        public enum MenuPause { Unpause = 1, Return }
+        public enum Level { Madness = 1, Art, LostAndForsaken, WorldTerror, BubbleBath, Conquest, Deception, Delusional, Mushroom, HeavenOrHell }
+        public enum EnemyType { MadLVL1 = 1, ABCStupidAction, LSDAcid, MDMADizzy, ATROctopus }
+        public enum Weapon { Pistol = 1 }
+    }
+
+    public enum Animations { PULSING = 2 }
+    public enum Enemies { SKELLY = 1, ZOMBIE, SPIDERBLACK, SPIDERGREEN, SPIDERRED }
+    public enum Weapons { BULLET4 = 4, GUIDEDROCKET, PLASMA, SHOTROCKET, ACTIVEBONUS = 12 }
+    public enum Perks { NONE = 0 }
+    public enum MenuNumbers { PAUSE = 15 }
+    public enum MenuItems { BACK = 0 }
+    public enum Bonuses { INVINCIBILITY = 1 }
+    #endregion
+
     #region Nuke Update
     public class Nuke
     {

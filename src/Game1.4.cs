@@ -169,7 +169,7 @@ namespace BloodBath
                     // The box takes its alpha from the pickup colour, so fading w.color.A fades
                     // box and icon together. The icon is tinted with the menu colour at that same
                     // alpha.
-                    spriteBatch.Draw(TEXweaponBox, w.position, null, new Color(255, 255, 255, w.color.A), 0.0f, new Vector2(50, 20), 1.0f, SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(TEXweaponBox, w.position, null, new Color(255, 255, 255, (int)w.color.A), 0.0f, new Vector2(50, 20), 1.0f, SpriteEffects.None, 0.0f);
                     spriteBatch.Draw(TEXweapon[w.type], w.position, null, new Color((int)player.menuColor.R, (int)player.menuColor.G, (int)player.menuColor.B, w.color.A), 0.0f, new Vector2(50, 20), 1.0f, SpriteEffects.None, 0.0f);
                 }
 
@@ -340,7 +340,7 @@ namespace BloodBath
                 foreach (Spark s in mySparkList)
                 {
                     //draw glow
-                    spriteBatch.Draw(TEXspark, s.position, null, new Color(s.color.R, s.color.G, s.color.B, 30), s.rotation, s.origin, s.scale * 5, SpriteEffects.None, 0);
+                    spriteBatch.Draw(TEXspark, s.position, null, new Color((int)s.color.R, (int)s.color.G, (int)s.color.B, 30), s.rotation, s.origin, s.scale * 5, SpriteEffects.None, 0);
 
                     //draw spark
                     spriteBatch.Draw(TEXspark, s.position, null, s.color, s.rotation, s.origin, s.scale, SpriteEffects.None, 0);

@@ -280,6 +280,7 @@ namespace BloodBath
         public int radiationSpeed = 5; // How fast the radiation damage is dished out. 1 = Instantly, 5 = 5 frames / second
 
         public int frameRate = 60; // The game's frame rate, default is set at 60 FPS.
+        public int reflexBoostFrameRate = 30; // The slowed frame rate while the reflex boost runs.
 
         public bool fireReloadFired = true;
         public bool freezeEverythingActive = false;
