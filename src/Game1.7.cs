@@ -738,12 +738,11 @@ namespace BloodBath
                                "On the up-side, dropping a shell or two saves you time on the reload! Yay!";
             myAvailablePerksList.Add(perk);
 
-            // This perk is built but never added to myAvailablePerksList. The next assignment
-            // replaces it, so number 23 is not in the catalogue.
             perk = new Perk();
             perk.number = 23;
             perk.name = "Health Regeneration";
             perk.description = "Your health slowly regenerates.";
+            myAvailablePerksList.Add(perk);
 
             perk = new Perk();
             perk.number = 24;
@@ -865,9 +864,9 @@ namespace BloodBath
 
             for (int i = 0; i < 5; )
             {
-                // Random.Next's upper bound is exclusive, so this draws perk numbers 1 through 38.
-                // Perks numbered 39 and 40 are never offered here.
-                int newNum = randomizer.Next(1, 39);
+                // Random.Next's upper bound is exclusive, so this draws perk numbers 1 through 40,
+                // the whole catalogue.
+                int newNum = randomizer.Next(1, 41);
                 // The number is redrawn after every perk checked, matched or not. Each perk in the
                 // list is therefore compared against a different roll. A full pass with no match
                 // just starts the outer loop again.
@@ -901,10 +900,10 @@ namespace BloodBath
                             // way.
                             return;
                         }
-                        newNum = randomizer.Next(1, 39);                   
+                        newNum = randomizer.Next(1, 41);                   
                     }
                     else
-                        newNum = randomizer.Next(1, 39);
+                        newNum = randomizer.Next(1, 41);
                 }
             }
 
