@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+using static BloodBath.Tests.VirtualGamePad;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BloodBath.Tests
+{
+    /// <summary>
+    /// Runs the real game, one at a time: a new Game1 as Program.Main makes it, with the pad
+    /// stand-in plugged in on its first update and the test's script driving it frame by frame.
+    /// A script yields the number of frames to wait before its next step.
+    /// </summary>
+    public static class GameRun
+    {
+        static GameRun()
+        {
+            // Saved games go to a folder of the test run, not to the user's own.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "bloodbath-tests-" + Environment.ProcessId));
+        }
+
+        class Script : GameComponent
+        {
+            readonly IEnumerator<int> steps;
+            int wait = 5;
+            int frames;
+            public Exception Failure;
+
+            public Script(Game1 game, Func<Game1, IEnumerable<int>> script) : base(game)
+            {
+                steps = script(game).GetEnumerator();
+            }
+
+            public override void Update(GameTime gameTime)
+            {
+                try
+                {
+                    if (frames++ == 0)
+                        VirtualGamePad.Attach();
+                    if (frames > 20000)
+                        throw new TimeoutException("the script ran past 20000 frames");
+                    if (--wait > 0)
+                        return;
+                    if (steps.MoveNext())
+                        wait = steps.Current;
+                    else
+                        Game.Exit();
+                }
+                catch (Exception e)
+                {
+                    Failure = e;
+                    Game.Exit();
+                }
+            }
+        }
+
+        public static Game1 Play(Func<Game1, IEnumerable<int>> script)
+        {
+            Game1 game = new Game1();
+            game.IsFixedTimeStep = false;
+            Script runner = new Script(game, script);
+            game.Components.Add(runner);
+            game.Run();
+            if (runner.Failure != null)
+                throw new Exception("the script failed", runner.Failure);
+            return game;
+        }
+
+        /// <summary>Presses a button for three frames, then lets it go for three.</summary>
+        public static IEnumerable<int> Tap(Buttons button)
+        {
+            Press(button);
+            yield return 3;
+            Release(button);
+            yield return 3;
+        }
+
+        /// <summary>From the title screen to the main menu with Start.</summary>
+        public static IEnumerable<int> ToMainMenu(Game1 game)
+        {
+            yield return 25;
+            foreach (int wait in Tap(Buttons.Start)) yield return wait;
+            Assert.Equal("Menu", game.Player().gameState);
+        }
+
+        /// <summary>From the title screen through "START NEW GAME" into level gameplay.</summary>
+        public static IEnumerable<int> StartNewGame(Game1 game)
+        {
+            foreach (int wait in ToMainMenu(game)) yield return wait;
+            foreach (int wait in Tap(Buttons.A)) yield return wait;
+            Assert.Equal("Gameplay", game.Player().gameState);
+        }
+
+        public static T Get<T>(this Game1 game, string field)
+        {
+            return (T)typeof(Game1).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
+        }
+
+        public static void Set(this Game1 game, string field, object value)
+        {
+            typeof(Game1).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(game, value);
+        }
+
+        public static Player Player(this Game1 game)
+        {
+            return game.Get<Player>("player");
+        }
+    }
+}
