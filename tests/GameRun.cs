@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -18,10 +20,24 @@ namespace BloodBath.Tests
     /// </summary>
     public static class GameRun
     {
+        /// <summary>The local application data folder of the test run, so that saved games stay out of the user's own.</summary>
+        public static readonly string DataHome = Path.Combine(Path.GetTempPath(), "bloodbath-tests-" + Environment.ProcessId);
+
+        /// <summary>
+        /// MonoGame keeps to the thread of its first game, so every game runs on this one thread,
+        /// where a game stuck inside one frame fails its test instead of holding up the whole run.
+        /// </summary>
+        static readonly BlockingCollection<Action> games = new BlockingCollection<Action>();
+        static bool stuck;
+
         static GameRun()
         {
-            // Saved games go to a folder of the test run, not to the user's own.
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "bloodbath-tests-" + Environment.ProcessId));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            new Thread(() =>
+            {
+                foreach (Action run in games.GetConsumingEnumerable())
+                    run();
+            }) { IsBackground = true }.Start();
         }
 
         class Script : GameComponent
@@ -59,13 +75,45 @@ namespace BloodBath.Tests
             }
         }
 
+        /// <summary>
+        /// Finished games are kept, not disposed and not collected: disposing one closes the audio
+        /// the next game needs, and their graphics resources must not be finalized off the game's
+        /// thread.
+        /// </summary>
+        static readonly List<Game1> finished = new List<Game1>();
+
         public static Game1 Play(Func<Game1, IEnumerable<int>> script)
         {
-            Game1 game = new Game1();
-            game.IsFixedTimeStep = false;
-            Script runner = new Script(game, script);
-            game.Components.Add(runner);
-            game.Run();
+            Game1 game = null;
+            Script runner = null;
+            Exception crash = null;
+            if (stuck)
+                throw new TimeoutException("an earlier game is stuck inside a frame");
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            games.Add(() =>
+            {
+                try
+                {
+                    game = new Game1();
+                    finished.Add(game);
+                    game.IsFixedTimeStep = false;
+                    runner = new Script(game, script);
+                    game.Components.Add(runner);
+                    game.Run();
+                }
+                catch (Exception e)
+                {
+                    crash = e;
+                }
+                done.Set();
+            });
+            if (!done.Wait(TimeSpan.FromMinutes(2)))
+            {
+                stuck = true;
+                throw new TimeoutException("the game stopped advancing frames");
+            }
+            if (crash != null)
+                throw new Exception("the game failed", crash);
             if (runner.Failure != null)
                 throw new Exception("the script failed", runner.Failure);
             return game;
