@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 using static BloodBath.Tests.VirtualGamePad;
@@ -119,6 +120,37 @@ namespace BloodBath.Tests
             return game;
         }
 
+        /// <summary>Plays with trial mode off, as a test of the full game, and turns it back on.</summary>
+        public static void PlayFullGame(Func<Game1, IEnumerable<int>> script)
+        {
+            Guide.IsTrialMode = false;
+            try
+            {
+                Play(script);
+            }
+            finally
+            {
+                Guide.IsTrialMode = true;
+            }
+        }
+
+        /// <summary>Runs the game and returns what the Guide stand-in wrote to the console.</summary>
+        public static string PlayAndRead(Action play)
+        {
+            TextWriter console = Console.Out;
+            StringWriter written = new StringWriter();
+            Console.SetOut(written);
+            try
+            {
+                play();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return written.ToString();
+        }
+
         /// <summary>Presses a button for three frames, then lets it go for three.</summary>
         public static IEnumerable<int> Tap(Buttons button)
         {
@@ -147,11 +179,6 @@ namespace BloodBath.Tests
         public static T Get<T>(this Game1 game, string field)
         {
             return (T)typeof(Game1).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
-        }
-
-        public static void Set(this Game1 game, string field, object value)
-        {
-            typeof(Game1).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(game, value);
         }
 
         public static Player Player(this Game1 game)

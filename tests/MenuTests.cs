@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -12,23 +11,6 @@ namespace BloodBath.Tests
 {
     public class MenuTests
     {
-        /// <summary>Runs the game and returns what the Guide stand-in wrote to the console.</summary>
-        static string PlayAndRead(System.Func<Game1, IEnumerable<int>> script)
-        {
-            TextWriter console = System.Console.Out;
-            StringWriter written = new StringWriter();
-            System.Console.SetOut(written);
-            try
-            {
-                Play(script);
-            }
-            finally
-            {
-                System.Console.SetOut(console);
-            }
-            return written.ToString();
-        }
-
         [Fact]
         public void J1_StartTakesControlOnlyAfterTwentyFrames()
         {
@@ -79,15 +61,7 @@ namespace BloodBath.Tests
         [Fact]
         public void MainMenuWrapsOverFourItemsInTheFullGame()
         {
-            Guide.IsTrialMode = false;
-            try
-            {
-                Play(Script);
-            }
-            finally
-            {
-                Guide.IsTrialMode = true;
-            }
+            PlayFullGame(Script);
 
             IEnumerable<int> Script(Game1 game)
             {
@@ -102,7 +76,7 @@ namespace BloodBath.Tests
         [Fact]
         public void J4_LoadingInTrialShowsTheLimitationAndStaysInTheMenu()
         {
-            string written = PlayAndRead(Script);
+            string written = PlayAndRead(() => Play(Script));
             Assert.Contains("Trial Limitation", written);
 
             IEnumerable<int> Script(Game1 game)
@@ -173,7 +147,7 @@ namespace BloodBath.Tests
         [Fact]
         public void J7_BuyingWithoutALiveProfileShowsAMessageAndStaysInTrial()
         {
-            string written = PlayAndRead(Script);
+            string written = PlayAndRead(() => Play(Script));
             Assert.Contains("Live Profile Required", written);
             Assert.True(Guide.IsTrialMode);
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 using static BloodBath.Tests.GameRun;
@@ -12,19 +11,6 @@ namespace BloodBath.Tests
     public class SaveTests
     {
         static readonly string saveFile = Path.Combine(DataHome, "SavedGames", "Claustrophobia", "data.sav");
-
-        static void PlayFullGame(Func<Game1, IEnumerable<int>> script)
-        {
-            Guide.IsTrialMode = false;
-            try
-            {
-                Play(script);
-            }
-            finally
-            {
-                Guide.IsTrialMode = true;
-            }
-        }
 
         /// <summary>From gameplay through the pause menu to the main menu, then Continue Game, Load Game.</summary>
         static IEnumerable<int> LoadFromTheMainMenu(Game1 game)
@@ -67,18 +53,7 @@ namespace BloodBath.Tests
         {
             if (File.Exists(saveFile))
                 File.Delete(saveFile);
-            TextWriter console = Console.Out;
-            StringWriter written = new StringWriter();
-            Console.SetOut(written);
-            try
-            {
-                PlayFullGame(Script);
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains("No saved game exists", written.ToString());
+            Assert.Contains("No saved game exists", PlayAndRead(() => PlayFullGame(Script)));
 
             IEnumerable<int> Script(Game1 game)
             {
