@@ -4,25 +4,15 @@ namespace BloodBath
 {
     public class BloomSettings
     {
-        public string Name;
-
-        public BloomSettings(string name)
-        {
-            Name = name;
-        }
-
         public static BloomSettings[] PresetSettings =
         {
-            new BloomSettings("Default"),
-            new BloomSettings("Soft"),
-            new BloomSettings("Desaturated"),
-            new BloomSettings("Saturated"),
+            new BloomSettings(), new BloomSettings(), new BloomSettings(), new BloomSettings(),
         };
     }
 
     public class BloomComponent : Microsoft.Xna.Framework.DrawableGameComponent
     {
-        public enum IntermediateBuffer { PreBloom, BlurredHorizontally, BlurredBothWays, FinalResult }
+        public enum IntermediateBuffer { FinalResult }
 
         public BloomSettings Settings { get; set; } = BloomSettings.PresetSettings[0];
 

@@ -65,7 +65,6 @@ namespace BloodBath.Tests
             LeftStick(Vector2.Zero);
             RightStick(Vector2.Zero);
             RightTrigger(false);
-            setAxis(joystick, 4, short.MinValue);
         }
 
         public static void Press(Buttons button)
