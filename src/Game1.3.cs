@@ -2134,13 +2134,13 @@ namespace BloodBath
 
 
 
-                // In the debrief any of A, B, X, Y, Start or Back continues. Below level 10 the
-                // next level is played; at level 10 the victory screen is shown.
+                // In the debrief any of A, B, X, Y, Start or Back continues. Below level 10, or
+                // after a death, a level is played; a won level 10 shows the victory screen.
                 if (padState.IsButtonDown(Buttons.A) && lastPadState.IsButtonUp(Buttons.A)) //blue a & x moves onto next level if possible return to menu
                 {
                     FXmenuSelect.Play(1f, 0.5f, 0f);
 
-                    if (saveData.level < 10)
+                    if (saveData.level < 10 || player.gameOver)
                     {
                         player.curtainColor.A = 255;
 
@@ -2171,7 +2171,7 @@ namespace BloodBath
                 {
                     FXmenuSelect.Play(1f, 0.5f, 0f);
 
-                    if (saveData.level < 10)
+                    if (saveData.level < 10 || player.gameOver)
                     {
                         player.curtainColor.A = 255;
 
@@ -2199,7 +2199,7 @@ namespace BloodBath
                 {
                     FXmenuSelect.Play(1f, 0.5f, 0f);
 
-                    if (saveData.level < 10)
+                    if (saveData.level < 10 || player.gameOver)
                     {
                         player.curtainColor.A = 255;
 
@@ -2227,7 +2227,7 @@ namespace BloodBath
                 {
                     FXmenuSelect.Play(1f, 0.5f, 0f);
 
-                    if (saveData.level < 10)
+                    if (saveData.level < 10 || player.gameOver)
                     {
                         player.curtainColor.A = 255;
 
@@ -2255,7 +2255,7 @@ namespace BloodBath
                 {
                     FXmenuSelect.Play(1f, 0.5f, 0f);
 
-                    if (saveData.level < 10)
+                    if (saveData.level < 10 || player.gameOver)
                     {
                         player.curtainColor.A = 255;
 
@@ -2283,7 +2283,7 @@ namespace BloodBath
                 {
                     FXmenuSelect.Play(1f, 0.5f, 0f);
 
-                    if (saveData.level < 10)
+                    if (saveData.level < 10 || player.gameOver)
                     {
                         player.curtainColor.A = 255;
 

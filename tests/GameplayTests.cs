@@ -362,6 +362,15 @@ namespace BloodBath.Tests
                 Assert.Equal(100, player.health);
                 Assert.Equal((1, 20, 20), (player.currentWeapon, player.currentWeaponAmmo, player.currentWeaponMaxAmmo));
                 Assert.Equal(1, game.Get<SaveData>("saveData").level);
+
+                // A death on the last level replays it too, with no victory.
+                game.Get<SaveData>("saveData").level = 10;
+                player.health = 0;
+                yield return 270;
+                Assert.Equal("Debrief", player.gameState);
+                foreach (int wait in Tap(Buttons.A)) yield return wait;
+                Assert.Equal("Gameplay", player.gameState);
+                Assert.Equal(10, game.Get<SaveData>("saveData").level);
             }
         }
 
