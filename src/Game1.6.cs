@@ -668,13 +668,12 @@ namespace BloodBath {
                     foreach (Enemy myEnemy in myEnemyList) {
                         if (Microsoft.Xna.Framework.Vector2.Distance(myEnemy.position,
                             myExplosion.position) < 100) {
-                            // Integer damage falls off steeply with distance d (0 to 99 after the
-                            // cast): d = 90 gives 25 / 10 = 2, d = 80 gives 1, and any d below 75
-                            // gives 0. The denominator is always at least 1 because of the < 100
-                            // check.
-                            myEnemy.health -= (int)25 / (100 -
+                            // Integer damage falls off with distance d (0 to 99 after the cast):
+                            // 25 at the centre, d = 60 gives 25 * 40 / 100 = 10, and d above 96
+                            // gives 0.
+                            myEnemy.health -= (int)25 * (100 -
                                 (int)Microsoft.Xna.Framework.Vector2.Distance(myEnemy.position,
-                                            myExplosion.position));
+                                            myExplosion.position)) / 100;
                         }
                     }
                 }

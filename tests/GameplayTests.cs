@@ -103,6 +103,15 @@ namespace BloodBath.Tests
                 Assert.Equal(125, player.experiencePoints);
                 Assert.NotEmpty(game.Get<List<Blood>>("myBloodList"));
                 Assert.Single(game.Get<List<Weapon>>("myWeaponList"));
+
+                // An explosion hurts an enemy standing at its centre.
+                Enemy nearBlast = new Enemy { type = 5, position = player.position + new Vector2(0, 300) };
+                nearBlast.setEnemyAttributes();
+                nearBlast.speed = 0;
+                enemies.Add(nearBlast);
+                game.createExplosion(nearBlast.position, 1f, 1);
+                yield return 30;
+                Assert.True(nearBlast.health < 50);
             }
         }
 
