@@ -1866,9 +1866,9 @@ namespace BloodBath
 
                                 if (showPerk.number == 21) { player.doctor = true; myAvailablePerksList.Remove(showPerk); }
                                 // Fast reloads take 7 off the reload step count. The capacities of
-                                // the flamethrower and shotgun are subtracted from themselves,
-                                // leaving 0.
-                                if (showPerk.number == 22) { player.fastReloader = true; player.reload -= 7; player.maxPistolBullets -= 5; player.maxRockets -= 1; player.maxMachineGun -= 10; player.maxFlame -= player.maxFlame; player.maxPlasma -= 5; player.maxShotgun -= player.maxShotgun; player.maxBUG -= 1; player.setGunAttributes(); myAvailablePerksList.Remove(showPerk); }
+                                // the flamethrower and shotgun lose half of themselves, rounded
+                                // down, so they never reach 0.
+                                if (showPerk.number == 22) { player.fastReloader = true; player.reload -= 7; player.maxPistolBullets -= 5; player.maxRockets -= 1; player.maxMachineGun -= 10; player.maxFlame -= player.maxFlame / 2; player.maxPlasma -= 5; player.maxShotgun -= player.maxShotgun / 2; player.maxBUG -= 1; player.setGunAttributes(); myAvailablePerksList.Remove(showPerk); }
                                 if (showPerk.number == 23) { player.healthRegen1 = true; myAvailablePerksList.Remove(showPerk); }
                                 if (showPerk.number == 24) { player.healthRegen2 = true; myAvailablePerksList.Remove(showPerk); }
 

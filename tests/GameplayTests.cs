@@ -271,6 +271,29 @@ namespace BloodBath.Tests
         }
 
         [Fact]
+        public void FastReloaderLeavesTheShotgunAndFlamethrowerRoundsToReload()
+        {
+            Play(Script);
+
+            IEnumerable<int> Script(Game1 game)
+            {
+                foreach (int wait in StartNewGame(game)) yield return wait;
+                Player player = game.Player();
+                KeepOnlyPerks(game, 22);
+                foreach (int wait in OpenPerksMenu(game)) yield return wait;
+                foreach (int wait in Tap(Buttons.A)) yield return wait;
+                Assert.True(player.fastReloader);
+                foreach (int type in new[] { 3, 4 })
+                {
+                    game.Get<List<Weapon>>("myWeaponList").Add(new Weapon { type = type, position = player.position });
+                    yield return 2;
+                    Assert.Equal(type, player.currentWeapon);
+                    Assert.True(player.currentWeaponMaxAmmo > 0);
+                }
+            }
+        }
+
+        [Fact]
         public void HealthRegenerationCanBeChosenAndRegenerates()
         {
             Play(Script);
