@@ -868,11 +868,11 @@ namespace BloodBath
                 // the whole catalogue.
                 int newNum = randomizer.Next(1, 41);
                 // The number is redrawn after every perk checked, matched or not. Each perk in the
-                // list is therefore compared against a different roll. A full pass with no match
-                // just starts the outer loop again.
+                // list is therefore compared against a different roll, and a perk already placed
+                // counts as no match. A full pass with no match just starts the outer loop again.
                 foreach (Perk newPerk in myAvailablePerksList)
                 {
-                    if (newNum == newPerk.number)
+                    if (newNum == newPerk.number && !myPerkShortList.Contains(newPerk))
                     {
                         newPerk.position = new Vector2(150, 200 + (i * 30));
                         newPerk.menuNumber = i;
@@ -893,11 +893,11 @@ namespace BloodBath
                       
                         
                         i++;
-                        if (i >= 5)
+                        if (i >= 5 || i >= myAvailablePerksList.Count)
                         {
-                            // Returns as soon as five perks are placed, so the duplicate-removal
-                            // pass below only runs when this method leaves the loop some other
-                            // way.
+                            // Returns as soon as five perks, or every perk left, are placed, so
+                            // the duplicate-removal pass below only runs when this method leaves
+                            // the loop some other way.
                             return;
                         }
                         newNum = randomizer.Next(1, 41);                   

@@ -327,10 +327,13 @@ namespace BloodBath.Tests
                 Player player = game.Player();
                 KeepOnlyPerks(game, 39, 40);
                 foreach (int wait in OpenPerksMenu(game)) yield return wait;
-                Assert.All(game.Get<List<Perk>>("myPerkShortList"), perk => Assert.InRange(perk.number, 39, 40));
+                // Each perk is offered once, in its own slot.
+                List<Perk> offered = game.Get<List<Perk>>("myPerkShortList");
+                Assert.Equal(new[] { 0, 1 }, offered.Select(perk => perk.menuNumber).OrderBy(slot => slot));
+                Assert.Equal(new[] { 39, 40 }, offered.Select(perk => perk.number).OrderBy(number => number));
                 foreach (int wait in Tap(Buttons.A)) yield return wait;
                 Assert.False(player.perksMenuOpen);
-                Assert.True(player.fireBulletQuantity > 2);
+                Assert.Equal(3, player.fireBulletQuantity);
                 Assert.Equal(2, game.Get<List<Perk>>("myAvailablePerksList").Count);
             }
         }
