@@ -842,6 +842,8 @@ namespace BloodBath
                 }
                 catch
                 {
+                    // No callback will run to clear the saving flag, so it is cleared here.
+                    player.saving = false;
                 }
             }
         }
@@ -861,14 +863,14 @@ namespace BloodBath
                     // Open a storage container.
                     IAsyncResult async = device.BeginOpenContainer(player.containerName, null, null);
                     result.AsyncWaitHandle.WaitOne();
-                    StorageContainer container = device.EndOpenContainer(async);
+                    using StorageContainer container = device.EndOpenContainer(async);
 
                     // Delete the file if it already exists.
                     if (container.FileExists(player.filename))
                         container.DeleteFile(player.filename);
 
                     // Create the file.
-                    Stream stream = container.CreateFile(player.filename);
+                    using Stream stream = container.CreateFile(player.filename);
 
                     // Convert the object to XML data and put it in the stream.
                     XmlSerializer serializer = new XmlSerializer(typeof(SaveData));
@@ -928,13 +930,15 @@ namespace BloodBath
                     IAsyncResult async = device.BeginOpenContainer(player.containerName, null,
                                                                     null);
                     result.AsyncWaitHandle.WaitOne();
-                    StorageContainer container = device.EndOpenContainer(async);
+                    // The container, and the file below, are also disposed when this block is left
+                    // by an exception or without a saved game.
+                    using StorageContainer container = device.EndOpenContainer(async);
                     result.AsyncWaitHandle.Close();
                     // Check to see whether the save exists.
                     if (container.FileExists(player.filename))
                     {
                         // Open the file.
-                        Stream stream = container.OpenFile(player.filename, FileMode.Open);
+                        using Stream stream = container.OpenFile(player.filename, FileMode.Open);
 
                         // Read the data from the file.
                         XmlSerializer serializer = new XmlSerializer(typeof(SaveData));
