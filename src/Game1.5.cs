@@ -535,6 +535,9 @@ namespace BloodBath
                     //#############################
                     if (Syrera.AI == 10)
                     {
+                        // As in standard mode, collisionTimer counts frames since the last
+                        // collision, so the walk animation resumes after one.
+                        Syrera.collisionTimer++;
                         // The target leads the player by 100 frames of their current speed along
                         // their lower-body heading. This lets enemies cut ahead of a moving
                         // player.
@@ -845,7 +848,7 @@ namespace BloodBath
             bullet.rotation = player.rotationTop + (float)randomizer.Next(-player.bulletAccuracy, player.bulletAccuracy) / player.accuracyModifier;
             bullet.visualRotation = randomizer.Next(-100, 100) / 20;
             bullet.position = player.position;
-            bullet.visualRotationSpeed = randomizer.Next(-2, 2) / 10;
+            bullet.visualRotationSpeed = randomizer.Next(-2, 2) / 10f;
             bullet.origin = new Vector2(50, 50);
             bullet.color = new Color(255, 165, 0, 100);
             bullet.scale = 0.1f;

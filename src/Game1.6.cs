@@ -195,6 +195,8 @@ namespace BloodBath {
                     myBullet.speed += myBullet.acceleration;
 
                     effect = new AfterEffect();
+                    effect.sourceBulletSpeed = (int)myBullet.speed;
+                    effect.sourceBulletDirection = myBullet.rotation;
                     effect.type = 8;
                     effect.texture = TEXplasma;
                     effect.position = myBullet.position;
@@ -216,6 +218,8 @@ namespace BloodBath {
                     myBullet.speed += myBullet.acceleration;
 
                     effect = new AfterEffect();
+                    effect.sourceBulletSpeed = (int)myBullet.speed;
+                    effect.sourceBulletDirection = myBullet.rotation;
                     effect.type = 9;
                     effect.texture = TEXplasma;
                     effect.position = myBullet.position;

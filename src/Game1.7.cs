@@ -108,7 +108,8 @@ namespace BloodBath
                     if (item.type == 4)
                     {
                         // A timed bonus that is already running is not added twice. Its existing
-                        // entry's countdown is reset to the full timerMaximum instead.
+                        // entry's countdown is reset to the full timerMaximum instead, and an entry
+                        // whose banner is sliding out after expiry becomes active again.
                         if (!player.fireBulletsActive)
                         {
                             addBonus(4, 10);
@@ -121,6 +122,7 @@ namespace BloodBath
                                 if (ib.type == 4)
                                 {
                                     ib.timerRemaining = ib.timerMaximum;
+                                    ib.isActive = true;
                                 }
                             }                            
                         }
@@ -141,6 +143,7 @@ namespace BloodBath
                                 if (ib.type == 5)
                                 {
                                     ib.timerRemaining = ib.timerMaximum;
+                                    ib.isActive = true;
                                 }
                             }                            
                         }
@@ -178,6 +181,7 @@ namespace BloodBath
                                 if (ib.type == 8)
                                 {
                                     ib.timerRemaining = ib.timerMaximum;
+                                    ib.isActive = true;
                                 }
                             }
                         }
@@ -203,6 +207,7 @@ namespace BloodBath
                                 if (ib.type == 9)
                                 {
                                     ib.timerRemaining = ib.timerMaximum;
+                                    ib.isActive = true;
                                 }
                             }
                         }
@@ -223,6 +228,7 @@ namespace BloodBath
                                 if (ib.type == 10)
                                 {
                                     ib.timerRemaining = ib.timerMaximum;
+                                    ib.isActive = true;
                                 }
                             }
                         }
@@ -243,6 +249,7 @@ namespace BloodBath
                                 if (ib.type == 11)
                                 {
                                     ib.timerRemaining = ib.timerMaximum;
+                                    ib.isActive = true;
                                 }
                             }
                         }
