@@ -20,7 +20,7 @@ namespace BloodBath
     public enum Perks { NONE = 0 }
     public enum MenuNumbers { PAUSE = 15 }
     public enum MenuItems { BACK = 0 }
-    public enum Bonuses { INVINCIBILITY = 1 }
+    public enum Bonuses { NUKE = 1 }
     #endregion
 
     #region Nuke Update

@@ -923,23 +923,23 @@ namespace BloodBath
                 {
                     if (item.number == checkPerk.number)
                     {
-                        MyPerkShortDeleteList.Add(item);
+                        myPerkShortDeleteList.Add(item);
                     }
                 }
             }
 
-            foreach (Perk item in MyPerkShortDeleteList)
+            foreach (Perk item in myPerkShortDeleteList)
             {
                 myPerkShortList.Remove(item);
             }
-            MyPerkShortDeleteList.Clear();
+            myPerkShortDeleteList.Clear();
         }
 
         /// <summary>
         /// Draws text centred horizontally, with a black copy 2 pixels down and right as a drop
         /// shadow. The shadow is drawn first so the coloured text lies on top.
         /// </summary>
-        public void drawCentered(string text, int ScreenWidth, int ScreenHeight, float customHeight, int button, Color drawColor, SpriteFont spriteFont, SpriteBatch spriteBatch)
+        public void drawCentered(string text, int ScreenWidth, int ScreenHeight, float customHeight, int animation, Color drawColor, SpriteFont spriteFont, SpriteBatch spriteBatch)
         {
             Vector2 origin = spriteFont.MeasureString(text);
             // Centring subtracts half the measured text width. Example: screen 1280 and text width
@@ -947,9 +947,9 @@ namespace BloodBath
             int centerWidth = ScreenWidth / 2 - (int)origin.X / 2;
             int centerHeight = (int)(ScreenHeight * 0.7f);
 
-            // Only button values 0 and 2 draw anything. 0 uses the level colour and 2 the menu
+            // Only animation values 0 and 2 draw anything. 0 uses the level colour and 2 the menu
             // colour, and drawColor is never used.
-            if (button == 0)
+            if (animation == 0)
             {
                 centerWidth = ScreenWidth / 2 - (int)origin.X / 2;
                 // The vertical position uses the screenHeight field, not the ScreenHeight
@@ -959,7 +959,7 @@ namespace BloodBath
                 spriteBatch.DrawString(spriteFont, text, new Vector2(centerWidth, screenHeight * customHeight), player.levelColor);
             }
 
-            if (button == 2)
+            if (animation == 2)
             {
                 centerWidth = ScreenWidth / 2 - (int)origin.X / 2;
                 spriteBatch.DrawString(spriteFont, text, new Vector2(centerWidth + 2, screenHeight * customHeight + 2), Color.Black);

@@ -357,8 +357,8 @@ namespace BloodBath
                 //draw any active bonuses
                 foreach (ActiveBonus a in myCurrentBonusList)
                 {
-                    // Invincibility gets no timer panel.
-                    if (a.type != (int)Bonuses.INVINCIBILITY)
+                    // The nuke gets no timer panel.
+                    if (a.type != (int)Bonuses.NUKE)
                     {
                         spriteBatch.Draw(TEXhudConsole1, a.position, null, a.color, a.rotation, a.origin, a.scale, SpriteEffects.None, 0);
                         // Bar widths are in pixels. The black frame is timerMaximum wide, and the

@@ -583,7 +583,7 @@ namespace BloodBath
             myParticleDeleteList.Clear();
             myParticleList.Clear();
 
-            MyPerkShortDeleteList.Clear();
+            myPerkShortDeleteList.Clear();
             myPerkShortList.Clear();
 
             mySparkDeleteList.Clear();

@@ -152,48 +152,48 @@ namespace BloodBath
             // Enemies cannot be removed inside this foreach because the list would change during
             // enumeration. Removal is therefore queued in myEnemyDeleteList and done after the
             // loop.
-            foreach (Enemy Syrera in myEnemyList)
+            foreach (Enemy myEnemy in myEnemyList)
             {
 
-                if (Syrera.isAlive == false)
+                if (myEnemy.isAlive == false)
                 {
                     // freezeColor.A is a byte, so it is only decremented while above 0.
                     // Decrementing it at 0 would wrap it to 255.
-                    if (Syrera.freezeColor.A > 0) Syrera.freezeColor.A-=1;
+                    if (myEnemy.freezeColor.A > 0) myEnemy.freezeColor.A-=1;
 
-                    if (Syrera.type == 1) Syrera.deathFrameThreshold = 1;
-                    if (Syrera.type == 2) Syrera.deathFrameThreshold = 1;
-                    if (Syrera.type == 3 || Syrera.type == 4 || Syrera.type == 5) Syrera.deathFrameThreshold = 3;
+                    if (myEnemy.type == 1) myEnemy.deathFrameThreshold = 1;
+                    if (myEnemy.type == 2) myEnemy.deathFrameThreshold = 1;
+                    if (myEnemy.type == 3 || myEnemy.type == 4 || myEnemy.type == 5) myEnemy.deathFrameThreshold = 3;
 
                     // Only types 1 and 2 slide backwards after death. They move against their
                     // facing at the kill speed set by weapon type, slowing by 0.04 per frame. For
                     // example, a kill speed of 2 takes 50 frames to reach about zero.
-                    if (Syrera.type == 1 || Syrera.type == 2)
+                    if (myEnemy.type == 1 || myEnemy.type == 2)
                     {
-                        if (Syrera.speed > 0) Syrera.speed-=0.04f;
-                        if (Syrera.speed < 0) Syrera.speed+=0.04f;
-                        Syrera.position.X += (float)Math.Cos(Syrera.rotation) * -Syrera.speed;
-                        Syrera.position.Y += (float)Math.Sin(Syrera.rotation) * -Syrera.speed;
+                        if (myEnemy.speed > 0) myEnemy.speed-=0.04f;
+                        if (myEnemy.speed < 0) myEnemy.speed+=0.04f;
+                        myEnemy.position.X += (float)Math.Cos(myEnemy.rotation) * -myEnemy.speed;
+                        myEnemy.position.Y += (float)Math.Sin(myEnemy.rotation) * -myEnemy.speed;
                     }
-                    Syrera.deathFrameTimer+=1;
-                    if (Syrera.deathFrameTimer > Syrera.deathFrameThreshold)
+                    myEnemy.deathFrameTimer+=1;
+                    if (myEnemy.deathFrameTimer > myEnemy.deathFrameThreshold)
                     {
-                        Syrera.deathFrameTimer = 0;
+                        myEnemy.deathFrameTimer = 0;
                         // The death animation stops on frame 9. Decomposing starts only once that
                         // frame is reached.
-                        if (Syrera.deathFrame < 9) Syrera.deathFrame++;
+                        if (myEnemy.deathFrame < 9) myEnemy.deathFrame++;
                     }
-                    if (Syrera.deathFrame == 9)
+                    if (myEnemy.deathFrame == 9)
                     {
-                        Syrera.decomposeTimer+=1;
+                        myEnemy.decomposeTimer+=1;
                         // After decomposeThreshold frames on the last death frame, the corpse
                         // loses one alpha step per frame. It is queued for removal when alpha
                         // reaches 0.
-                        if (Syrera.decomposeTimer > Syrera.decomposeThreshold)
+                        if (myEnemy.decomposeTimer > myEnemy.decomposeThreshold)
                         {
-                            Syrera.color.A-=1;
-                            if (Syrera.color.A <= 0)
-                                myEnemyDeleteList.Add(Syrera);
+                            myEnemy.color.A-=1;
+                            if (myEnemy.color.A <= 0)
+                                myEnemyDeleteList.Add(myEnemy);
                         }
                     }
                 }
@@ -201,43 +201,43 @@ namespace BloodBath
                 // The dead branch above does not return, so a live enemy always passes through
                 // every effect below. The health check near the end sees all damage dealt this
                 // frame.
-                if (Syrera.isAlive == true)
+                if (myEnemy.isAlive == true)
                 {
                     //melee attack rate
-                    Syrera.attackTimer+=1;
+                    myEnemy.attackTimer+=1;
 
                     //radiation
                     if (player.radioactive == true)
                     {
-                        if (Vector2.Distance(Syrera.position, player.position) < player.radiationRange)
+                        if (Vector2.Distance(myEnemy.position, player.position) < player.radiationRange)
                         {
-                            Syrera.radiationTimer+=1;
+                            myEnemy.radiationTimer+=1;
                             // Radiation removes 1 health every radiationSpeed + 1 frames while the
                             // enemy stays within radiationRange.
-                            if (Syrera.radiationTimer > player.radiationSpeed)
+                            if (myEnemy.radiationTimer > player.radiationSpeed)
                             {
-                                Syrera.radiationTimer = 0;
-                                Syrera.health-=1;
+                                myEnemy.radiationTimer = 0;
+                                myEnemy.health-=1;
                             }
                         }
                     }
 
                     //poisoning
-                    if (Syrera.isPoisioned == true)
+                    if (myEnemy.isPoisioned == true)
                     {
-                        Syrera.poisonLife+=1;
+                        myEnemy.poisonLife+=1;
                         // Poison runs for poisonLifeThreshold frames after its last refresh.
                         // Contact attacks reset poisonLife to 0, which extends the poison.
-                        if (Syrera.poisonLife > Syrera.poisonLifeThreshold)
+                        if (myEnemy.poisonLife > myEnemy.poisonLifeThreshold)
                         {
-                            Syrera.poisonLife = 0;
-                            Syrera.isPoisioned = false;
+                            myEnemy.poisonLife = 0;
+                            myEnemy.isPoisioned = false;
                         }
-                        Syrera.poisonTimer+=1;
-                        if (Syrera.poisonTimer > Syrera.poisonThreshold)
+                        myEnemy.poisonTimer+=1;
+                        if (myEnemy.poisonTimer > myEnemy.poisonThreshold)
                         {
-                            Syrera.poisonTimer = 0;
-                            Syrera.health-=1;
+                            myEnemy.poisonTimer = 0;
+                            myEnemy.health-=1;
                         }
                     }
 
@@ -246,12 +246,12 @@ namespace BloodBath
                     {
                         // Jinx kills a nearby enemy with a 1 in 2999 chance per frame. Next(1,
                         // 3000) returns 1..2999.
-                        if (Vector2.Distance(Syrera.position, player.position) < 250)
+                        if (Vector2.Distance(myEnemy.position, player.position) < 250)
                         {
                             int rnd = randomizer.Next(1, 3000);
                             if (rnd == 50)
                             {
-                                Syrera.health = 0;
+                                myEnemy.health = 0;
                             }
                         }
                     }
@@ -261,31 +261,31 @@ namespace BloodBath
                     {
                         // An enemy counts as frozen while its speed is exactly 0. After
                         // freezeThreshold frames, its attributes are applied again.
-                        if (Syrera.speed == 0)
+                        if (myEnemy.speed == 0)
                         {
-                            Syrera.freezeTimer+=1;
-                            if (Syrera.freezeTimer > Syrera.freezeThreshold)
+                            myEnemy.freezeTimer+=1;
+                            if (myEnemy.freezeTimer > myEnemy.freezeThreshold)
                             {
-                                Syrera.setEnemyAttributes();
+                                myEnemy.setEnemyAttributes();
                             }
                         }
-                        if (Vector2.Distance(Syrera.position, player.position) < 250)
+                        if (Vector2.Distance(myEnemy.position, player.position) < 250)
                         {
                             // Evil eyes freezes an enemy within 250 with a 1 in 1999 chance per
                             // frame.
                             int rnd = randomizer.Next(1, 2000);
                             if (rnd == 10)
                             {
-                                Syrera.freezeTimer = 0;
-                                Syrera.speed = 0;
+                                myEnemy.freezeTimer = 0;
+                                myEnemy.speed = 0;
                             }
                         }
                     }
 
                     //collision
-                    if (player.position.Y > Syrera.position.Y - Syrera.boundingSphereSize && player.position.Y < Syrera.position.Y + Syrera.boundingSphereSize)
+                    if (player.position.Y > myEnemy.position.Y - myEnemy.boundingSphereSize && player.position.Y < myEnemy.position.Y + myEnemy.boundingSphereSize)
                     {
-                        if (player.position.X > Syrera.position.X - Syrera.boundingSphereSize && player.position.X < Syrera.position.X + Syrera.boundingSphereSize)
+                        if (player.position.X > myEnemy.position.X - myEnemy.boundingSphereSize && player.position.X < myEnemy.position.X + myEnemy.boundingSphereSize)
                         {
                             if (player.unstoppable == false) player.speed = 0;
                             player.position = player.lastPosition;
@@ -297,7 +297,7 @@ namespace BloodBath
                     {
                         // Shield or freeze-everything blocks both player damage and the melee
                         // perk. Enemies still count their attackTimer meanwhile.
-                        if (Vector2.Distance(Syrera.position, player.position) < Syrera.attackRange && player.gameOver == false)
+                        if (Vector2.Distance(myEnemy.position, player.position) < myEnemy.attackRange && player.gameOver == false)
                         {
                             //melee attack
                             if (player.meleeAttack == true)
@@ -308,16 +308,16 @@ namespace BloodBath
                                 if (rnd2 == 1)
                                 {
                                     FXpunch.Play();
-                                    Syrera.health -= 10;
+                                    myEnemy.health -= 10;
                                 }
                             }
 
                             // The checks below happen at most once every attackRate + 1 frames per
                             // enemy. This limits how often contact poison and player damage can
                             // happen.
-                            if (Syrera.attackTimer > Syrera.attackRate)
+                            if (myEnemy.attackTimer > myEnemy.attackRate)
                             {
-                                Syrera.attackTimer = 0;
+                                myEnemy.attackTimer = 0;
 
                                 //poisonous skin
                                 if (player.poisonSkin1 == true)
@@ -327,8 +327,8 @@ namespace BloodBath
                                     int rnd = randomizer.Next(1, 5);
                                     if (rnd == 1)
                                     {
-                                        Syrera.isPoisioned = true;
-                                        Syrera.poisonLife = 0;
+                                        myEnemy.isPoisioned = true;
+                                        myEnemy.poisonLife = 0;
                                     }
                                 }
                                 if (player.poisonSkin2 == true)
@@ -336,8 +336,8 @@ namespace BloodBath
                                     int rnd = randomizer.Next(1, 5);
                                     if (rnd == 1)
                                     {
-                                        Syrera.isPoisioned = true;
-                                        Syrera.poisonLife = 0;
+                                        myEnemy.isPoisioned = true;
+                                        myEnemy.poisonLife = 0;
                                     }
                                 }
 
@@ -356,7 +356,7 @@ namespace BloodBath
                                                 player.speed = player.slowedSpeed;
                                                 player.slowedTimer = 0;
                                             }
-                                            player.health -= Syrera.damage;
+                                            player.health -= myEnemy.damage;
                                             // Next(1, 7) picks pain sounds 1..6. The arrays
                                             // FXpain, FXzombieDie, FXspiderDie and FXiceCrack are
                                             // indexed from 1.
@@ -371,7 +371,7 @@ namespace BloodBath
                                             player.speed = player.slowedSpeed;
                                             player.slowedTimer = 0;
                                         }
-                                        player.health -= Syrera.damage;
+                                        player.health -= myEnemy.damage;
                                         FXpain[randomizer.Next(1, 7)].Play();
                                     }
                                 }
@@ -408,24 +408,24 @@ namespace BloodBath
 
                     // The kill is handled only once. isAlive is set to false below, so the enemy
                     // never enters this live branch again.
-                    if (Syrera.health <= 0)
+                    if (myEnemy.health <= 0)
                     {
                         player.vibeRight = 0.2f;
                         player.vibeDuration = 20;
 
                         player.killCount++;
 
-                        if (Syrera.type == 1) FXskeletonDie[1].Play();
-                        if (Syrera.type == 2) FXzombieDie[randomizer.Next(1, 6)].Play();
-                        if (Syrera.type == 3 || Syrera.type == 4 || Syrera.type == 5) FXspiderDie[randomizer.Next(1, 4)].Play();
+                        if (myEnemy.type == 1) FXskeletonDie[1].Play();
+                        if (myEnemy.type == 2) FXzombieDie[randomizer.Next(1, 6)].Play();
+                        if (myEnemy.type == 3 || myEnemy.type == 4 || myEnemy.type == 5) FXspiderDie[randomizer.Next(1, 4)].Play();
 
                         //#############################
                         //create blood for this enemy
                         //#############################
                         blood = new Blood();
 
-                        blood.position.X = Syrera.position.X + randomizer.Next(-10, 10);
-                        blood.position.Y = Syrera.position.Y + randomizer.Next(-10, 10);
+                        blood.position.X = myEnemy.position.X + randomizer.Next(-10, 10);
+                        blood.position.Y = myEnemy.position.Y + randomizer.Next(-10, 10);
                         // Origin 125,125 puts the rotation pivot at the centre of the blood
                         // sprite.
                         blood.origin = new Vector2(125, 125);
@@ -439,22 +439,22 @@ namespace BloodBath
 
                         // Ice particles are spawned if the enemy died before its freeze time ran
                         // out, and again if freeze-everything is active.
-                        if (Syrera.freezeTimer < Syrera.freezeThreshold)
+                        if (myEnemy.freezeTimer < myEnemy.freezeThreshold)
                         {
-                            createIceParticles(Syrera.position);
+                            createIceParticles(myEnemy.position);
                         }
-                        if (Syrera.type == 1)
-                            createBoneParticles(Syrera.position);
+                        if (myEnemy.type == 1)
+                            createBoneParticles(myEnemy.position);
                         if (player.freezeEverythingActive == true)
                         {
                             FXiceCrack[randomizer.Next(1, 6)].Play();
-                            createIceParticles(Syrera.position);
+                            createIceParticles(myEnemy.position);
                         }
 
                         //#############################
                         //add Experience
                         //#############################
-                        player.experiencePoints += Syrera.experienceValue;
+                        player.experiencePoints += myEnemy.experienceValue;
 
                         // The blood is only added to myBloodList here, after its fields are set.
                         myBloodList.Add(blood);
@@ -462,17 +462,17 @@ namespace BloodBath
                         //#############################
                         //rocket speed impact
                         //#############################
-                        if (Syrera.killedByWeaponType == 1) Syrera.speed = 1;
-                        if (Syrera.killedByWeaponType == 2) Syrera.speed = 2;
-                        if (Syrera.killedByWeaponType == 3) Syrera.speed = 3;
-                        if (Syrera.killedByWeaponType == 4) Syrera.speed = 0.5f;
-                        if (Syrera.killedByWeaponType == 5) Syrera.speed = 2;
-                        if (Syrera.killedByWeaponType == 6) Syrera.speed = 3;
-                        if (Syrera.killedByWeaponType == 7) Syrera.speed = 2;
-                        if (Syrera.killedByWeaponType == 8) Syrera.speed = 4;
+                        if (myEnemy.killedByWeaponType == 1) myEnemy.speed = 1;
+                        if (myEnemy.killedByWeaponType == 2) myEnemy.speed = 2;
+                        if (myEnemy.killedByWeaponType == 3) myEnemy.speed = 3;
+                        if (myEnemy.killedByWeaponType == 4) myEnemy.speed = 0.5f;
+                        if (myEnemy.killedByWeaponType == 5) myEnemy.speed = 2;
+                        if (myEnemy.killedByWeaponType == 6) myEnemy.speed = 3;
+                        if (myEnemy.killedByWeaponType == 7) myEnemy.speed = 2;
+                        if (myEnemy.killedByWeaponType == 8) myEnemy.speed = 4;
 
-                        Syrera.isAlive = false;
-                        Syrera.frameTimer = 0;
+                        myEnemy.isAlive = false;
+                        myEnemy.frameTimer = 0;
 
                         // A drop happens only when the roll hits 1, a 1 in newWeaponChance chance.
                         // For example, with 50 the roll is 0..49, so the chance is 2%. A value of
@@ -487,7 +487,7 @@ namespace BloodBath
                             if (weaponGenerator == 1)
                             {
                                 weapon = new Weapon();
-                                weapon.position = Syrera.position;
+                                weapon.position = myEnemy.position;
                                 // The upper bound is exclusive, so weapon types run from 1 to
                                 // availableWeapons - 1.
                                 weapon.type = randomizer.Next(1, player.availableWeapons);
@@ -499,7 +499,7 @@ namespace BloodBath
                                 if (bonusGenerator == 1)
                                 {
                                     bonus = new Bonus();
-                                    bonus.position = Syrera.position;
+                                    bonus.position = myEnemy.position;
                                     // Bonus types run from 1 to 12.
                                     bonus.type = randomizer.Next(1, 13);
                                     bonus.setBonusAttributes();
@@ -510,7 +510,7 @@ namespace BloodBath
                         else if (player.enemiesKilled == 0)
                         {
                             weapon = new Weapon();
-                            weapon.position = Syrera.position;
+                            weapon.position = myEnemy.position;
                             weapon.type = randomizer.Next(1, player.availableWeapons);
                             weapon.setWeaponAttributes();
                             myWeaponList.Add(weapon);
@@ -527,50 +527,50 @@ namespace BloodBath
                     // 10, a permanent chase.
                     if (player.killCount > player.killCountTarget - 20)
                     {
-                        Syrera.AI = 10;
+                        myEnemy.AI = 10;
                     }
 
                     //#############################
                     //attacking
                     //#############################
-                    if (Syrera.AI == 10)
+                    if (myEnemy.AI == 10)
                     {
                         // As in standard mode, collisionTimer counts frames since the last
                         // collision, so the walk animation resumes after one.
-                        Syrera.collisionTimer++;
+                        myEnemy.collisionTimer++;
                         // The target leads the player by 100 frames of their current speed along
                         // their lower-body heading. This lets enemies cut ahead of a moving
                         // player.
-                        Syrera.targetPosition.X = player.position.X + (float)Math.Cos(player.rotationBottom) * player.speed * 100;
-                        Syrera.targetPosition.Y = player.position.Y + (float)Math.Sin(player.rotationBottom) * player.speed * 100;
+                        myEnemy.targetPosition.X = player.position.X + (float)Math.Cos(player.rotationBottom) * player.speed * 100;
+                        myEnemy.targetPosition.Y = player.position.Y + (float)Math.Sin(player.rotationBottom) * player.speed * 100;
 
-                        Vector2 diffentVector = Syrera.targetPosition - Syrera.position;
-                        float angle = (float)Math.Atan2(diffentVector.Y, diffentVector.X);
+                        Vector2 direction = myEnemy.targetPosition - myEnemy.position;
+                        float angle = (float)Math.Atan2(direction.Y, direction.X);
                         // WrapAngle keeps the turn on the short side, within -pi..pi. Only 1.5% of
                         // the error is turned per frame, which gives a smooth curve rather than a
                         // snap.
-                        float angle2 = MathHelper.WrapAngle(angle - Syrera.rotation) * 0.015f;
-                        Syrera.rotation += angle2;
+                        float angle2 = MathHelper.WrapAngle(angle - myEnemy.rotation) * 0.015f;
+                        myEnemy.rotation += angle2;
 
                         // Enemies stop moving and animating once they are within attackRange of
                         // the player.
-                        if (Vector2.Distance(Syrera.position, player.position) > Syrera.attackRange)
+                        if (Vector2.Distance(myEnemy.position, player.position) > myEnemy.attackRange)
                         {
-                            Syrera.position.X = Syrera.position.X + (float)Math.Cos(Syrera.rotation) * Syrera.speed;
-                            Syrera.position.Y = Syrera.position.Y + (float)Math.Sin(Syrera.rotation) * Syrera.speed;
+                            myEnemy.position.X = myEnemy.position.X + (float)Math.Cos(myEnemy.rotation) * myEnemy.speed;
+                            myEnemy.position.Y = myEnemy.position.Y + (float)Math.Sin(myEnemy.rotation) * myEnemy.speed;
                             // Walking frames cycle 1..29. The animation pauses while
                             // collisionTimer is 0 or 1, so an enemy pushed back by a collision
                             // does not step in place.
-                            if (Syrera.speed > 0 && Syrera.collisionTimer > 1)
+                            if (myEnemy.speed > 0 && myEnemy.collisionTimer > 1)
                             {
-                                Syrera.frameTimer +=1;
-                                if (Syrera.frameTimer > Syrera.frameThreshold)
+                                myEnemy.frameTimer +=1;
+                                if (myEnemy.frameTimer > myEnemy.frameThreshold)
                                 {
-                                    Syrera.frameTimer = 0;
-                                    Syrera.frame +=1;
-                                    if (Syrera.frame > 29)
+                                    myEnemy.frameTimer = 0;
+                                    myEnemy.frame +=1;
+                                    if (myEnemy.frame > 29)
                                     {
-                                        Syrera.frame = 1;
+                                        myEnemy.frame = 1;
                                     }
                                 }
                             }
@@ -580,16 +580,16 @@ namespace BloodBath
                     //#############################
                     //waiting
                     //#############################
-                    if (Syrera.AI == 2)
+                    if (myEnemy.AI == 2)
                     {
                         // A waiting enemy resumes wandering with a 1 in 99 chance per frame,
                         // toward a random point around the arena.
                         int rnd = randomizer.Next(1, 100);
                         if (rnd == 10)
                         {
-                            Syrera.AI = 1;
-                            Syrera.targetPosition.X = randomizer.Next(-500, 1350);
-                            Syrera.targetPosition.Y = randomizer.Next(-500, 1300);
+                            myEnemy.AI = 1;
+                            myEnemy.targetPosition.X = randomizer.Next(-500, 1350);
+                            myEnemy.targetPosition.Y = randomizer.Next(-500, 1300);
                         }
                     }
 
@@ -597,43 +597,43 @@ namespace BloodBath
                     //#############################
                     //attacking standard
                     //#############################
-                    if (Syrera.AI == 1)
+                    if (myEnemy.AI == 1)
                     {
                         // collisionTimer counts frames since the last enemy-to-enemy collision in
                         // attack mode. It is reset to 0 there.
-                        Syrera.collisionTimer++;
+                        myEnemy.collisionTimer++;
                         //##########
                         //walking
                         //##########
-                        if (Vector2.Distance(Syrera.position, player.position) > 450)
+                        if (Vector2.Distance(myEnemy.position, player.position) > 450)
                         {
 
                             // A new wander point is chosen when the enemy gets within 25 of its
                             // current point, so it never circles a reached target.
-                            if (Vector2.Distance(Syrera.position, Syrera.targetPosition) < 25)
+                            if (Vector2.Distance(myEnemy.position, myEnemy.targetPosition) < 25)
                             {
-                                Syrera.targetPosition.X = randomizer.Next(-500, 1350);
-                                Syrera.targetPosition.Y = randomizer.Next(-500, 1300);
+                                myEnemy.targetPosition.X = randomizer.Next(-500, 1350);
+                                myEnemy.targetPosition.Y = randomizer.Next(-500, 1300);
                             }
-                            Syrera.lastPosition = Syrera.position;
-                            Vector2 diffentVector = Syrera.targetPosition - Syrera.position;
-                            float angle = (float)Math.Atan2(diffentVector.Y, diffentVector.X);
-                            float angle2 = MathHelper.WrapAngle(angle - Syrera.rotation) * 0.015f;
-                            Syrera.rotation += angle2;
-                            if (Vector2.Distance(Syrera.position, player.position) > Syrera.attackRange)
+                            myEnemy.lastPosition = myEnemy.position;
+                            Vector2 direction = myEnemy.targetPosition - myEnemy.position;
+                            float angle = (float)Math.Atan2(direction.Y, direction.X);
+                            float angle2 = MathHelper.WrapAngle(angle - myEnemy.rotation) * 0.015f;
+                            myEnemy.rotation += angle2;
+                            if (Vector2.Distance(myEnemy.position, player.position) > myEnemy.attackRange)
                             {
-                                Syrera.position.X += (float)Math.Cos(Syrera.rotation) * Syrera.speed;
-                                Syrera.position.Y += (float)Math.Sin(Syrera.rotation) * Syrera.speed;
-                                if (Syrera.speed > 0)
+                                myEnemy.position.X += (float)Math.Cos(myEnemy.rotation) * myEnemy.speed;
+                                myEnemy.position.Y += (float)Math.Sin(myEnemy.rotation) * myEnemy.speed;
+                                if (myEnemy.speed > 0)
                                 {
-                                    Syrera.frameTimer +=1;
-                                    if (Syrera.frameTimer > Syrera.frameThreshold)
+                                    myEnemy.frameTimer +=1;
+                                    if (myEnemy.frameTimer > myEnemy.frameThreshold)
                                     {
-                                        Syrera.frameTimer = 0;
-                                        Syrera.frame +=1;
-                                        if (Syrera.frame > 29)
+                                        myEnemy.frameTimer = 0;
+                                        myEnemy.frame +=1;
+                                        if (myEnemy.frame > 29)
                                         {
-                                            Syrera.frame = 1;
+                                            myEnemy.frame = 1;
                                         }
                                     }
                                 }
@@ -644,44 +644,44 @@ namespace BloodBath
                             int rnd = randomizer.Next(1, 500);
                             if (rnd == 100)
                             {
-                                Syrera.AI = 2;
+                                myEnemy.AI = 2;
                             }
                             if (rnd == 499)
                             {
-                                Syrera.targetPosition.X = randomizer.Next(-1000, 1000);
-                                Syrera.targetPosition.Y = randomizer.Next(-1000, 1000);
+                                myEnemy.targetPosition.X = randomizer.Next(-1000, 1000);
+                                myEnemy.targetPosition.Y = randomizer.Next(-1000, 1000);
                             }
 
 
 
                             //collision detection and response	
-                            foreach (Enemy Syrera2 in myEnemyList)
+                            foreach (Enemy otherEnemy in myEnemyList)
                             {
                                 // Comparing serial numbers skips the enemy itself. Dead enemies
                                 // are skipped so that corpses do not block movement.
-                                if (Syrera.serialNumber != Syrera2.serialNumber)
+                                if (myEnemy.serialNumber != otherEnemy.serialNumber)
                                 {
-                                    if (Syrera2.isAlive == false)
+                                    if (otherEnemy.isAlive == false)
                                         continue;
 
-                                    if (Syrera.position.Y > Syrera2.position.Y - (Syrera2.boundingSphereSize + 10) && Syrera.position.Y < Syrera2.position.Y + (Syrera2.boundingSphereSize + 10))
+                                    if (myEnemy.position.Y > otherEnemy.position.Y - (otherEnemy.boundingSphereSize + 10) && myEnemy.position.Y < otherEnemy.position.Y + (otherEnemy.boundingSphereSize + 10))
                                     {
-                                        if (Syrera.position.X > Syrera2.position.X - (Syrera2.boundingSphereSize + 10) && Syrera.position.X < Syrera2.position.X + (Syrera2.boundingSphereSize + 10))
+                                        if (myEnemy.position.X > otherEnemy.position.X - (otherEnemy.boundingSphereSize + 10) && myEnemy.position.X < otherEnemy.position.X + (otherEnemy.boundingSphereSize + 10))
                                         {
                                             // Overlapping enemies are nudged 0.01 apart vertically
                                             // and turned in opposite directions, so they slowly
                                             // slide past each other.
-                                            if (Syrera.position.Y > Syrera2.position.Y)
+                                            if (myEnemy.position.Y > otherEnemy.position.Y)
                                             {
-                                                Syrera.position.Y -= 0.01f;
-                                                Syrera.rotation += 0.01f;
-                                                Syrera2.rotation -= 0.01f;
+                                                myEnemy.position.Y -= 0.01f;
+                                                myEnemy.rotation += 0.01f;
+                                                otherEnemy.rotation -= 0.01f;
                                             }
                                             else
                                             {
-                                                Syrera.position.Y += 0.01f;
-                                                Syrera.rotation -= 0.01f;
-                                                Syrera2.rotation += 0.01f;
+                                                myEnemy.position.Y += 0.01f;
+                                                myEnemy.rotation -= 0.01f;
+                                                otherEnemy.rotation += 0.01f;
                                             }
                                         }
                                     }
@@ -694,64 +694,64 @@ namespace BloodBath
                             //##########
                             //attacking
                             //##########
-                            if (Vector2.Distance(Syrera.position, player.position) < 450)
+                            if (Vector2.Distance(myEnemy.position, player.position) < 450)
                             {
-                                Syrera.lastPosition = Syrera.position;
-                                Syrera.targetPosition.X = player.position.X + (float)Math.Cos(player.rotationBottom) * player.speed * 100;
-                                Syrera.targetPosition.Y = player.position.Y + (float)Math.Sin(player.rotationBottom) * player.speed * 100;
+                                myEnemy.lastPosition = myEnemy.position;
+                                myEnemy.targetPosition.X = player.position.X + (float)Math.Cos(player.rotationBottom) * player.speed * 100;
+                                myEnemy.targetPosition.Y = player.position.Y + (float)Math.Sin(player.rotationBottom) * player.speed * 100;
 
-                                Vector2 diffentVector = Syrera.targetPosition - Syrera.position;
-                                float angle = (float)Math.Atan2(diffentVector.Y, diffentVector.X);
-                                float angle2 = MathHelper.WrapAngle(angle - Syrera.rotation) * 0.015f;
-                                Syrera.rotation += angle2;
+                                Vector2 direction = myEnemy.targetPosition - myEnemy.position;
+                                float angle = (float)Math.Atan2(direction.Y, direction.X);
+                                float angle2 = MathHelper.WrapAngle(angle - myEnemy.rotation) * 0.015f;
+                                myEnemy.rotation += angle2;
 
-                                if (Vector2.Distance(Syrera.position, player.position) > Syrera.attackRange)
+                                if (Vector2.Distance(myEnemy.position, player.position) > myEnemy.attackRange)
                                 {
-                                    Syrera.position.X = Syrera.position.X + (float)Math.Cos(Syrera.rotation) * Syrera.speed;
-                                    Syrera.position.Y = Syrera.position.Y + (float)Math.Sin(Syrera.rotation) * Syrera.speed;
-                                    if (Syrera.speed > 0 && Syrera.collisionTimer > 1)
+                                    myEnemy.position.X = myEnemy.position.X + (float)Math.Cos(myEnemy.rotation) * myEnemy.speed;
+                                    myEnemy.position.Y = myEnemy.position.Y + (float)Math.Sin(myEnemy.rotation) * myEnemy.speed;
+                                    if (myEnemy.speed > 0 && myEnemy.collisionTimer > 1)
                                     {
-                                        Syrera.frameTimer +=1;
-                                        if (Syrera.frameTimer > Syrera.frameThreshold)
+                                        myEnemy.frameTimer +=1;
+                                        if (myEnemy.frameTimer > myEnemy.frameThreshold)
                                         {
-                                            Syrera.frameTimer = 0;
-                                            Syrera.frame +=1;
-                                            if (Syrera.frame > 29)
+                                            myEnemy.frameTimer = 0;
+                                            myEnemy.frame +=1;
+                                            if (myEnemy.frame > 29)
                                             {
-                                                Syrera.frame = 1;
+                                                myEnemy.frame = 1;
                                             }
                                         }
                                     }
                                 }
 
                                 //collision detection and response	
-                                foreach (Enemy Syrera2 in myEnemyList)
+                                foreach (Enemy otherEnemy in myEnemyList)
                                 {
-                                    if (Syrera.serialNumber != Syrera2.serialNumber)
+                                    if (myEnemy.serialNumber != otherEnemy.serialNumber)
                                     {
-                                        if (Syrera2.isAlive == false)
+                                        if (otherEnemy.isAlive == false)
                                             continue;
 
-                                        if (Syrera.position.Y > Syrera2.position.Y - (Syrera2.boundingSphereSize + 10) && Syrera.position.Y < Syrera2.position.Y + (Syrera2.boundingSphereSize + 10))
+                                        if (myEnemy.position.Y > otherEnemy.position.Y - (otherEnemy.boundingSphereSize + 10) && myEnemy.position.Y < otherEnemy.position.Y + (otherEnemy.boundingSphereSize + 10))
                                         {
-                                            if (Syrera.position.X > Syrera2.position.X - (Syrera2.boundingSphereSize + 10) && Syrera.position.X < Syrera2.position.X + (Syrera2.boundingSphereSize + 10))
+                                            if (myEnemy.position.X > otherEnemy.position.X - (otherEnemy.boundingSphereSize + 10) && myEnemy.position.X < otherEnemy.position.X + (otherEnemy.boundingSphereSize + 10))
                                             {
                                                 // In chase mode, an overlap undoes this frame's move
                                                 // before the nudge, so chasing enemies cannot push
                                                 // into one another.
-                                                Syrera.position = Syrera.lastPosition;
-                                                Syrera.collisionTimer = 0;
-                                                if (Syrera.position.Y > Syrera2.position.Y)
+                                                myEnemy.position = myEnemy.lastPosition;
+                                                myEnemy.collisionTimer = 0;
+                                                if (myEnemy.position.Y > otherEnemy.position.Y)
                                                 {
-                                                    Syrera.position.Y -= 0.01f;
-                                                    Syrera.rotation += 0.01f;
-                                                    Syrera2.rotation -= 0.01f;
+                                                    myEnemy.position.Y -= 0.01f;
+                                                    myEnemy.rotation += 0.01f;
+                                                    otherEnemy.rotation -= 0.01f;
                                                 }
                                                 else
                                                 {
-                                                    Syrera.position.Y += 0.01f;
-                                                    Syrera.rotation -= 0.01f;
-                                                    Syrera2.rotation += 0.01f;
+                                                    myEnemy.position.Y += 0.01f;
+                                                    myEnemy.rotation -= 0.01f;
+                                                    otherEnemy.rotation += 0.01f;
                                                 }
                                             }
                                         }
@@ -768,8 +768,8 @@ namespace BloodBath
             // corpses from being removed twice on later frames.
             for (int i = 0; i < myEnemyDeleteList.Count; i++)
             {
-                Enemy Syrera = myEnemyDeleteList[i];
-                myEnemyList.Remove(Syrera);
+                Enemy myEnemy = myEnemyDeleteList[i];
+                myEnemyList.Remove(myEnemy);
             }
             myEnemyDeleteList.Clear();
         }

@@ -1943,15 +1943,15 @@ namespace BloodBath
                                 // The pick is queued for removal because removing from
                                 // myPerkShortList inside its own foreach would throw
                                 // InvalidOperationException.
-                                MyPerkShortDeleteList.Add(showPerk);
+                                myPerkShortDeleteList.Add(showPerk);
                                 player.upgradesAvailable--;
                             }
                         }
-                        foreach (Perk remove in MyPerkShortDeleteList)
+                        foreach (Perk remove in myPerkShortDeleteList)
                         {
                             myPerkShortList.Remove(remove);
                         }
-                        MyPerkShortDeleteList.Clear();
+                        myPerkShortDeleteList.Clear();
 
                     }
 

@@ -203,7 +203,7 @@ namespace BloodBath
         List<Perk> myAvailablePerksList = new List<Perk>();
         List<Perk> myActivePerksList = new List<Perk>();
         List<Perk> myPerkShortList = new List<Perk>();
-        List<Perk> MyPerkShortDeleteList = new List<Perk>();
+        List<Perk> myPerkShortDeleteList = new List<Perk>();
 
         Message message = new Message();
 
