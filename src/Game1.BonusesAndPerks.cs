@@ -408,7 +408,7 @@ namespace BloodBath
                         // Active banners slide right 5 pixels per frame until they reach x = 0.
                         // Inactive ones slide back left 5 per frame and are queued for removal at
                         // x <= -200.
-                        item.position.X = item.position.X += 5;
+                        item.position.X += 5;
                     }
                 }
 
@@ -945,23 +945,19 @@ namespace BloodBath
             // Centring subtracts half the measured text width. Example: screen 1280 and text width
             // 300 gives x = 640 - 150 = 490.
             int centerWidth = ScreenWidth / 2 - (int)origin.X / 2;
-            int centerHeight = (int)(ScreenHeight * 0.7f);
 
             // Only animation values 0 and 2 draw anything. 0 uses the level colour and 2 the menu
             // colour, and drawColor is never used.
             if (animation == 0)
             {
-                centerWidth = ScreenWidth / 2 - (int)origin.X / 2;
                 // The vertical position uses the screenHeight field, not the ScreenHeight
-                // parameter, scaled by customHeight as a fraction of the screen. centerHeight is
-                // not used for drawing.
+                // parameter, scaled by customHeight as a fraction of the screen.
                 spriteBatch.DrawString(spriteFont, text, new Vector2(centerWidth + 2, screenHeight * customHeight + 2), Color.Black);
                 spriteBatch.DrawString(spriteFont, text, new Vector2(centerWidth, screenHeight * customHeight), player.levelColor);
             }
 
             if (animation == 2)
             {
-                centerWidth = ScreenWidth / 2 - (int)origin.X / 2;
                 spriteBatch.DrawString(spriteFont, text, new Vector2(centerWidth + 2, screenHeight * customHeight + 2), Color.Black);
                 spriteBatch.DrawString(spriteFont, text, new Vector2(centerWidth, screenHeight * customHeight), player.menuColor);
             }

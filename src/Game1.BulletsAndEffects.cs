@@ -126,7 +126,7 @@ namespace BloodBath {
                                 }
                             } else if (myBullet.target == myEnemy.serialNumber) {
                                 Microsoft.Xna.Framework.Vector2 direction = myEnemy.position - myBullet.position;
-                                float myAngle = (float)Math.Atan2((double)direction.Y, (double)direction.X);
+                                float myAngle = (float)Math.Atan2(direction.Y, direction.X);
                                 // WrapAngle keeps the error in [-pi, pi] so the rocket turns the
                                 // short way. Only a fraction of the error is applied each frame:
                                 // an error of 0.5 rad with a tracking speed of 0.1 turns 0.05 rad.
@@ -675,7 +675,7 @@ namespace BloodBath {
                             // Integer damage falls off with distance d (0 to 99 after the cast):
                             // 25 at the centre, d = 60 gives 25 * 40 / 100 = 10, and d above 96
                             // gives 0.
-                            myEnemy.health -= (int)25 * (100 -
+                            myEnemy.health -= 25 * (100 -
                                 (int)Microsoft.Xna.Framework.Vector2.Distance(myEnemy.position,
                                             myExplosion.position)) / 100;
                         }

@@ -322,7 +322,7 @@ namespace BloodBath
                     {
                         // The half-scale copy drawn additively makes a brighter core inside each
                         // flame.
-                        spriteBatch.Draw(b.texture, b.position, null, b.color, b.visualRotation, b.origin, (float)(b.scale / 2.0), SpriteEffects.None, 0);
+                        spriteBatch.Draw(b.texture, b.position, null, b.color, b.visualRotation, b.origin, b.scale / 2, SpriteEffects.None, 0);
                     }
 
 

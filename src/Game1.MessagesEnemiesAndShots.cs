@@ -768,8 +768,7 @@ namespace BloodBath
             // corpses from being removed twice on later frames.
             for (int i = 0; i < myEnemyDeleteList.Count; i++)
             {
-                Enemy myEnemy = myEnemyDeleteList[i];
-                myEnemyList.Remove(myEnemy);
+                myEnemyList.Remove(myEnemyDeleteList[i]);
             }
             myEnemyDeleteList.Clear();
         }

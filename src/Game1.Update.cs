@@ -48,7 +48,7 @@ namespace BloodBath
                     player.menuColor.G += 1;
                     player.menuColor.B += 1;
 
-                    if (player.menuColor.G > 254 - 0)
+                    if (player.menuColor.G > 254)
                     {
                         player.menuColorDirection = 2;
                     }
@@ -60,7 +60,7 @@ namespace BloodBath
                     player.menuColor.G -= 2;
                     player.menuColor.B -= 2;
 
-                    if (player.menuColor.G < 100 + 0)
+                    if (player.menuColor.G < 100)
                     {
                         player.menuColorDirection = 1;
                     }
@@ -111,7 +111,7 @@ namespace BloodBath
                     player.menuColor.G += 1;
                     player.menuColor.B += 1;
 
-                    if (player.menuColor.G > 254 - 0)
+                    if (player.menuColor.G > 254)
                     {
                         player.menuColorDirection = 2;
                     }
@@ -123,7 +123,7 @@ namespace BloodBath
                     player.menuColor.G -= 2;
                     player.menuColor.B -= 2;
 
-                    if (player.menuColor.G < 100 + 0)
+                    if (player.menuColor.G < 100)
                     {
                         player.menuColorDirection = 1;
                     }
@@ -490,7 +490,7 @@ namespace BloodBath
                     player.menuColor.G += 1;
                     player.menuColor.B += 1;
 
-                    if (player.menuColor.G > 254 - 0)
+                    if (player.menuColor.G > 254)
                     {
                         player.menuColorDirection = 2;
                     }
@@ -502,7 +502,7 @@ namespace BloodBath
                     player.menuColor.G -= 2;
                     player.menuColor.B -= 2;
 
-                    if (player.menuColor.G < 100 + 0)
+                    if (player.menuColor.G < 100)
                     {
                         player.menuColorDirection = 1;
                     }
@@ -735,7 +735,7 @@ namespace BloodBath
                     player.menuColor.G += 1;
                     player.menuColor.B += 1;
 
-                    if (player.menuColor.G > 254 - 0)
+                    if (player.menuColor.G > 254)
                     {
                         player.menuColorDirection = 2;
                     }
@@ -747,7 +747,7 @@ namespace BloodBath
                     player.menuColor.G -= 2;
                     player.menuColor.B -= 2;
 
-                    if (player.menuColor.G < 100 + 0)
+                    if (player.menuColor.G < 100)
                     {
                         player.menuColorDirection = 1;
                     }
@@ -1450,7 +1450,7 @@ namespace BloodBath
                     // until it reaches 10, and the shake lasts screenShakeDuration frames.
                     if (player.screenShakeDuration > 0)
                     {
-                        float shakeX, shakeY, xBounce, yBounce;
+                        float shakeX, shakeY;
                         shakeX = randomizer.Next(-player.screenShakeAmount, player.screenShakeAmount) / 10f;
                         shakeY = randomizer.Next(-player.screenShakeAmount, player.screenShakeAmount) / 10f;
 
@@ -1459,13 +1459,9 @@ namespace BloodBath
                         if (player.screenShakeAmount > 10)
                             player.screenShakeAmount--;
 
-                        xBounce = shakeX;
-
-                        yBounce = shakeY;
-
                         player.screenShakeDuration--;
-                        camera.cameraPosition.X += xBounce;
-                        camera.cameraPosition.Y += yBounce;
+                        camera.cameraPosition.X += shakeX;
+                        camera.cameraPosition.Y += shakeY;
 
                     }
                     /// reversed because to move camera in a direction everything else moves opposite distances, so essentially I just did a reverse because its easier to move the player.
@@ -2111,7 +2107,7 @@ namespace BloodBath
                     player.menuColor.G += 1;
                     player.menuColor.B += 1;
 
-                    if (player.menuColor.G > 254 - 0)
+                    if (player.menuColor.G > 254)
                     {
                         player.menuColorDirection = 2;
                     }
@@ -2123,7 +2119,7 @@ namespace BloodBath
                     player.menuColor.G -= 2;
                     player.menuColor.B -= 2;
 
-                    if (player.menuColor.G < 100 + 0)
+                    if (player.menuColor.G < 100)
                     {
                         player.menuColorDirection = 1;
                     }
@@ -2320,7 +2316,7 @@ namespace BloodBath
                     player.menuColor.G += 1;
                     player.menuColor.B += 1;
 
-                    if (player.menuColor.G > 254 - 0)
+                    if (player.menuColor.G > 254)
                     {
                         player.menuColorDirection = 2;
                     }
@@ -2332,7 +2328,7 @@ namespace BloodBath
                     player.menuColor.G -= 2;
                     player.menuColor.B -= 2;
 
-                    if (player.menuColor.G < 100 + 0)
+                    if (player.menuColor.G < 100)
                     {
                         player.menuColorDirection = 1;
                     }
