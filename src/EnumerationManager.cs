@@ -1,3 +1,5 @@
+using Microsoft.Xna.Framework;
+
 namespace BloodBath
 {
     #region Enumerations
@@ -26,7 +28,7 @@ namespace BloodBath
     #region Nuke Update
     public class Nuke
     {
-        public Microsoft.Xna.Framework.Vector2 position;
+        public Vector2 position;
         public float scale;
         public int maxNumberOfExplosions;
 
@@ -38,12 +40,12 @@ namespace BloodBath
     #region Particle Manager
     public class Particle
     {
-        public Microsoft.Xna.Framework.Vector2 position;
-        public Microsoft.Xna.Framework.Vector2 origin;
+        public Vector2 position;
+        public Vector2 origin;
         public float rotation;
         public float scale;
-        public Microsoft.Xna.Framework.Color color = Microsoft.Xna.Framework.Color.White;
-        public Microsoft.Xna.Framework.Vector2 speed;
+        public Color color = Color.White;
+        public Vector2 speed;
         public float rotationSpeed;
         public int type;
 
@@ -60,11 +62,11 @@ namespace BloodBath
     #region Blood Manager
     public class Blood
     {
-        public Microsoft.Xna.Framework.Vector2 position;
-        public Microsoft.Xna.Framework.Vector2 origin;
+        public Vector2 position;
+        public Vector2 origin;
         public float rotation;
         public float scale;
-        public Microsoft.Xna.Framework.Color color;
+        public Color color;
         public int type;
 
         // reset timer
@@ -83,7 +85,7 @@ namespace BloodBath
         /// This holds another perk's number, with no check in the class itself.
         /// </summary>
         public int requires;
-        public Microsoft.Xna.Framework.Vector2 position;
+        public Vector2 position;
 
         public int menuNumber;
         /// <summary>

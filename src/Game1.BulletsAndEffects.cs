@@ -1,6 +1,8 @@
 #region Using Statements
 using System;
 using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 #endregion
 
 namespace BloodBath {
@@ -35,7 +37,7 @@ namespace BloodBath {
                     effect.rotation = myBullet.rotation;
                     // The trail copy uses the bullet's colour at alpha 50, giving a faint ghost
                     // image.
-                    effect.color = new Microsoft.Xna.Framework.Color((int)myBullet.color.R,
+                    effect.color = new Color((int)myBullet.color.R,
                         (int)myBullet.color.G, (int)myBullet.color.B, 50);
                     myAfterEffectList.Add(effect);
 
@@ -54,7 +56,7 @@ namespace BloodBath {
                     effect.origin = myBullet.origin;
                     effect.scale = myBullet.scale;
                     effect.rotation = myBullet.rotation;
-                    effect.color = new Microsoft.Xna.Framework.Color((int)myBullet.color.R,
+                    effect.color = new Color((int)myBullet.color.R,
                         (int)myBullet.color.G, (int)myBullet.color.B, 50);
                     myAfterEffectList.Add(effect);
                 }
@@ -104,12 +106,12 @@ namespace BloodBath {
                     effect.type = 5;
                     effect.texture = TEXsmoke;
                     effect.position = myBullet.position;
-                    effect.origin = new Microsoft.Xna.Framework.Vector2(25, 25);
+                    effect.origin = new Vector2(25, 25);
                     effect.scale = myBullet.scale;
                     // Smoke puffs get a random spin in [-2, 1.98] rad so the trail does not look
                     // uniform.
                     effect.rotation = randomizer.Next(-100, 100) / 50f;
-                    effect.color = new Microsoft.Xna.Framework.Color((int)myBullet.color.R,
+                    effect.color = new Color((int)myBullet.color.R,
                         (int)myBullet.color.G, (int)myBullet.color.B, 150);
                     myAfterEffectList.Add(effect);
 
@@ -120,17 +122,17 @@ namespace BloodBath {
                             // toward that serial number. If the locked enemy is no longer alive,
                             // the rocket flies straight and never picks another target.
                             if (myBullet.target == 0) {
-                                if (Microsoft.Xna.Framework.Vector2.Distance(myEnemy.position,
+                                if (Vector2.Distance(myEnemy.position,
                                     myBullet.position) < player.rocketLauncherRocketTrackingRange) {
                                     myBullet.target = myEnemy.serialNumber;
                                 }
                             } else if (myBullet.target == myEnemy.serialNumber) {
-                                Microsoft.Xna.Framework.Vector2 direction = myEnemy.position - myBullet.position;
+                                Vector2 direction = myEnemy.position - myBullet.position;
                                 float myAngle = (float)Math.Atan2(direction.Y, direction.X);
                                 // WrapAngle keeps the error in [-pi, pi] so the rocket turns the
                                 // short way. Only a fraction of the error is applied each frame:
                                 // an error of 0.5 rad with a tracking speed of 0.1 turns 0.05 rad.
-                                float deltaAngle = Microsoft.Xna.Framework.MathHelper.WrapAngle(myAngle - myBullet.rotation) *
+                                float deltaAngle = MathHelper.WrapAngle(myAngle - myBullet.rotation) *
                                     player.rocketLauncherRocketTrackingSpeed;
                                 myBullet.rotation += deltaAngle;
                                 myBullet.visualRotation = myBullet.rotation;
@@ -159,7 +161,7 @@ namespace BloodBath {
                     effect.origin = myBullet.origin;
                     effect.scale = myBullet.scale;
                     effect.rotation = randomizer.Next(-100, 100) / 50f;
-                    effect.color = new Microsoft.Xna.Framework.Color((int)myBullet.color.R,
+                    effect.color = new Color((int)myBullet.color.R,
                         (int)myBullet.color.G, (int)myBullet.color.B, 150);
                     myAfterEffectList.Add(effect);
                 }
@@ -177,10 +179,10 @@ namespace BloodBath {
                     effect.type = 7;
                     effect.texture = TEXsmoke;
                     effect.position = myBullet.position;
-                    effect.origin = new Microsoft.Xna.Framework.Vector2(25, 25);
+                    effect.origin = new Vector2(25, 25);
                     effect.scale = myBullet.scale;
                     effect.rotation = randomizer.Next(-100, 100) / 50f;
-                    effect.color = new Microsoft.Xna.Framework.Color((int)myBullet.color.R,
+                    effect.color = new Color((int)myBullet.color.R,
                         (int)myBullet.color.G, (int)myBullet.color.B, 150);
                     myAfterEffectList.Add(effect);
                 }
@@ -200,10 +202,10 @@ namespace BloodBath {
                     effect.type = 8;
                     effect.texture = TEXplasma;
                     effect.position = myBullet.position;
-                    effect.origin = new Microsoft.Xna.Framework.Vector2(25, 25);
+                    effect.origin = new Vector2(25, 25);
                     effect.scale = myBullet.scale;
                     effect.rotation = randomizer.Next(-100, 100) / 50f;
-                    effect.color = new Microsoft.Xna.Framework.Color((int)myBullet.color.R,
+                    effect.color = new Color((int)myBullet.color.R,
                         (int)myBullet.color.G, (int)myBullet.color.B, 250);
                     myAfterEffectList.Add(effect);
                 }
@@ -223,10 +225,10 @@ namespace BloodBath {
                     effect.type = 9;
                     effect.texture = TEXplasma;
                     effect.position = myBullet.position;
-                    effect.origin = new Microsoft.Xna.Framework.Vector2(25, 25);
+                    effect.origin = new Vector2(25, 25);
                     effect.scale = myBullet.scale;
                     effect.rotation = randomizer.Next(-100, 100) / 50f;
-                    effect.color = new Microsoft.Xna.Framework.Color((int)myBullet.color.R,
+                    effect.color = new Color((int)myBullet.color.R,
                         (int)myBullet.color.G, (int)myBullet.color.B, 150);
                     myAfterEffectList.Add(effect);
                 }
@@ -249,7 +251,7 @@ namespace BloodBath {
                     effect.rotation = myBullet.visualRotation;
                     effect.sourceBulletDirection = myBullet.visualRotation;
                     effect.sourceBulletSpeed = (int)myBullet.speed;
-                    effect.color = new Microsoft.Xna.Framework.Color((int)myBullet.color.R,
+                    effect.color = new Color((int)myBullet.color.R,
                         (int)myBullet.color.G, (int)myBullet.color.B, 150);
                     myAfterEffectList.Add(effect);
                 }
@@ -259,7 +261,7 @@ namespace BloodBath {
 
                 foreach (Enemy myEnemy in myEnemyList) {
                     if (myEnemy.isAlive) {
-                        if (Microsoft.Xna.Framework.Vector2.Distance(myEnemy.position,
+                        if (Vector2.Distance(myEnemy.position,
                                 myBullet.position) < myEnemy.boundingSphereSize) {
                             // Poison is applied on any contact, regardless of bullet type.
                             if (player.poisonBullets) {
@@ -328,8 +330,8 @@ namespace BloodBath {
                                         // full turns, so children scatter in any direction.
                                         bullet.rotation = randomizer.Next(0, 1000) / 50f;
                                         bullet.position = myBullet.position;
-                                        bullet.origin = new Microsoft.Xna.Framework.Vector2(70, 35);
-                                        bullet.color = Microsoft.Xna.Framework.Color.Orange;
+                                        bullet.origin = new Vector2(70, 35);
+                                        bullet.color = Color.Orange;
                                         bullet.scale = 0.2f;
                                         bullet.rocketLightScale = bullet.scale * 10f;
                                         bullet.speed = player.bulletSpeed;
@@ -444,7 +446,7 @@ namespace BloodBath {
 
         public void updateWeaponPickups() {
             foreach (Weapon myWeapon in myWeaponList) {
-                if (Microsoft.Xna.Framework.Vector2.Distance(player.position,
+                if (Vector2.Distance(player.position,
                     myWeapon.position) < myWeapon.collectDistance) {
 
                     if (myWeapon.type == 1) {
@@ -506,7 +508,7 @@ namespace BloodBath {
                     myWeaponDeleteList.Add(myWeapon);
 
                     // An ongoing fire sound is paused when a new weapon is picked up.
-                    if (FXfireInstance.State == Microsoft.Xna.Framework.Audio.SoundState.Playing) {
+                    if (FXfireInstance.State == SoundState.Playing) {
                         FXfireInstance.Pause();
                     }
                 }
@@ -528,7 +530,7 @@ namespace BloodBath {
             myWeaponDeleteList.Clear();
         }
 
-        public void createBoneParticles(Microsoft.Xna.Framework.Vector2 position) {
+        public void createBoneParticles(Vector2 position) {
             for (int i = 0; i < 10; i++) {
                 particle = new Particle();
                 particle.position = position;
@@ -537,7 +539,7 @@ namespace BloodBath {
                 particle.speed.X = randomizer.Next(-10, 10);
                 particle.speed.Y = randomizer.Next(-10, 10);
                 particle.rotation = randomizer.Next(-10, 10) / 100f;
-                particle.origin = new Microsoft.Xna.Framework.Vector2(randomizer.Next(40, 60),
+                particle.origin = new Vector2(randomizer.Next(40, 60),
                     randomizer.Next(40, 60));
                 particle.scale = randomizer.Next(5, 10) / 10f;
                 particle.rotationSpeed = randomizer.Next(-10, 10) / 100f;
@@ -590,7 +592,7 @@ namespace BloodBath {
             myParticleDeleteList.Clear();
         }
 
-        public void createIceParticles(Microsoft.Xna.Framework.Vector2 position) {
+        public void createIceParticles(Vector2 position) {
             for (int i = 0; i < 10; i++) {
                 ice = new Ice();
                 ice.position = position;
@@ -598,13 +600,13 @@ namespace BloodBath {
                 ice.speed.X = randomizer.Next(-50, 50) / 10f;
                 ice.speed.Y = randomizer.Next(-50, 50) / 10f;
                 ice.rotation = randomizer.Next(-10, 10) / 100f;
-                ice.origin = new Microsoft.Xna.Framework.Vector2(randomizer.Next(40, 60),
+                ice.origin = new Vector2(randomizer.Next(40, 60),
                     randomizer.Next(40, 60));
                 ice.scale = randomizer.Next(5, 10) / 50f;
                 ice.rotationSpeed = randomizer.Next(-10, 10) / 100f;
                 // Ice starts at alpha 150 and loses 1 per frame, so it lasts about 150 frames
                 // regardless of lifetime.
-                ice.color = new Microsoft.Xna.Framework.Color(255,255,255,150);
+                ice.color = new Color(255,255,255,150);
                 myIceList.Add(ice);
             }
         }
@@ -642,7 +644,7 @@ namespace BloodBath {
             myIceDeleteList.Clear();
         }
 
-        public void createExplosion(Microsoft.Xna.Framework.Vector2 position, float scale, int quantity) {
+        public void createExplosion(Vector2 position, float scale, int quantity) {
             // Every explosion call triggers controller vibration, even when quantity is 0.
             player.vibeDuration = 50;
             player.vibeLeft = 0.3f;
@@ -652,9 +654,9 @@ namespace BloodBath {
                 explosion.position.X = position.X + randomizer.Next(-20, 20);
                 explosion.position.Y = position.Y + randomizer.Next(-20, 20);
                 explosion.rotation = randomizer.Next(-50, 50) / 10f;
-                explosion.origin = new Microsoft.Xna.Framework.Vector2(50, 50);
+                explosion.origin = new Vector2(50, 50);
                 explosion.scale = scale;
-                explosion.color = new Microsoft.Xna.Framework.Color(255, 255, 255, 150);
+                explosion.color = new Color(255, 255, 255, 150);
                 explosion.speed.X = randomizer.Next(-50, 50) / 50f;
                 explosion.speed.Y = randomizer.Next(-50, 50) / 50f;
                 myExplosionList.Add(explosion);
@@ -670,13 +672,13 @@ namespace BloodBath {
                 if (myExplosion.color.A == 100) {
 
                     foreach (Enemy myEnemy in myEnemyList) {
-                        if (Microsoft.Xna.Framework.Vector2.Distance(myEnemy.position,
+                        if (Vector2.Distance(myEnemy.position,
                             myExplosion.position) < 100) {
                             // Integer damage falls off with distance d (0 to 99 after the cast):
                             // 25 at the centre, d = 60 gives 25 * 40 / 100 = 10, and d above 96
                             // gives 0.
                             myEnemy.health -= 25 * (100 -
-                                (int)Microsoft.Xna.Framework.Vector2.Distance(myEnemy.position,
+                                (int)Vector2.Distance(myEnemy.position,
                                             myExplosion.position)) / 100;
                         }
                     }
@@ -702,14 +704,14 @@ namespace BloodBath {
             myExplosionDeleteList.Clear();
         }
 
-        public void createSparks(Microsoft.Xna.Framework.Vector2 position, Microsoft.Xna.Framework.Color color) {
+        public void createSparks(Vector2 position, Color color) {
             for (int i = 0; i < 2; i++) {
                 spark = new Spark();
                 spark.position.X = position.X + randomizer.Next(-20, 20);
                 spark.position.Y = position.Y + randomizer.Next(-20, 20);
-                spark.origin = new Microsoft.Xna.Framework.Vector2(25, 25);
+                spark.origin = new Vector2(25, 25);
                 spark.scale = 0.2f;
-                spark.color = Microsoft.Xna.Framework.Color.White;
+                spark.color = Color.White;
                 // Each spark speed component is in [-10, 9.8].
                 spark.speed.X = randomizer.Next(-50, 50) / 5f;
                 spark.speed.Y = randomizer.Next(-50, 50) / 5f;

@@ -36,9 +36,9 @@ namespace BloodBath
 
         Effect PSpostProcess;
         SpriteFont FONTmessage;
-        Microsoft.Xna.Framework.Graphics.SpriteFont FONTpowerUp;
-        Microsoft.Xna.Framework.Graphics.SpriteFont FONTperksMenu;
-        Microsoft.Xna.Framework.Graphics.SpriteFont FONTzombified;
+        SpriteFont FONTpowerUp;
+        SpriteFont FONTperksMenu;
+        SpriteFont FONTzombified;
 
         Song SONGfirestorm;
         Song SONGmenuMusic;
