@@ -615,12 +615,12 @@ namespace BloodBath
             player.nextLevelTimer = 0;
 
             // perks that need resetting
-            player.perkSlot0 = 0;
-            player.perkSlot1 = 0;
-            player.perkSlot2 = 0;
-            player.perkSlot3 = 0;
-            player.perkSlot4 = 0;
-            player.perkSlot5 = 0;
+            player.perkSlot0 = (int)Perks.NONE;
+            player.perkSlot1 = (int)Perks.NONE;
+            player.perkSlot2 = (int)Perks.NONE;
+            player.perkSlot3 = (int)Perks.NONE;
+            player.perkSlot4 = (int)Perks.NONE;
+            player.perkSlot5 = (int)Perks.NONE;
 
             // reset special effects
             player.isSlowed = false;

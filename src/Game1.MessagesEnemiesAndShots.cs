@@ -161,14 +161,14 @@ namespace BloodBath
                     // Decrementing it at 0 would wrap it to 255.
                     if (myEnemy.freezeColor.A > 0) myEnemy.freezeColor.A-=1;
 
-                    if (myEnemy.type == 1) myEnemy.deathFrameThreshold = 1;
-                    if (myEnemy.type == 2) myEnemy.deathFrameThreshold = 1;
-                    if (myEnemy.type == 3 || myEnemy.type == 4 || myEnemy.type == 5) myEnemy.deathFrameThreshold = 3;
+                    if (myEnemy.type == (int)Enemies.SKELLY) myEnemy.deathFrameThreshold = 1;
+                    if (myEnemy.type == (int)Enemies.ZOMBIE) myEnemy.deathFrameThreshold = 1;
+                    if (myEnemy.type == (int)Enemies.SPIDERBLACK || myEnemy.type == (int)Enemies.SPIDERGREEN || myEnemy.type == (int)Enemies.SPIDERRED) myEnemy.deathFrameThreshold = 3;
 
                     // Only types 1 and 2 slide backwards after death. They move against their
                     // facing at the kill speed set by weapon type, slowing by 0.04 per frame. For
                     // example, a kill speed of 2 takes 50 frames to reach about zero.
-                    if (myEnemy.type == 1 || myEnemy.type == 2)
+                    if (myEnemy.type == (int)Enemies.SKELLY || myEnemy.type == (int)Enemies.ZOMBIE)
                     {
                         if (myEnemy.speed > 0) myEnemy.speed-=0.04f;
                         if (myEnemy.speed < 0) myEnemy.speed+=0.04f;
@@ -415,9 +415,9 @@ namespace BloodBath
 
                         player.killCount++;
 
-                        if (myEnemy.type == 1) FXskeletonDie[1].Play();
-                        if (myEnemy.type == 2) FXzombieDie[randomizer.Next(1, 6)].Play();
-                        if (myEnemy.type == 3 || myEnemy.type == 4 || myEnemy.type == 5) FXspiderDie[randomizer.Next(1, 4)].Play();
+                        if (myEnemy.type == (int)Enemies.SKELLY) FXskeletonDie[1].Play();
+                        if (myEnemy.type == (int)Enemies.ZOMBIE) FXzombieDie[randomizer.Next(1, 6)].Play();
+                        if (myEnemy.type == (int)Enemies.SPIDERBLACK || myEnemy.type == (int)Enemies.SPIDERGREEN || myEnemy.type == (int)Enemies.SPIDERRED) FXspiderDie[randomizer.Next(1, 4)].Play();
 
                         //#############################
                         //create blood for this enemy
@@ -443,7 +443,7 @@ namespace BloodBath
                         {
                             createIceParticles(myEnemy.position);
                         }
-                        if (myEnemy.type == 1)
+                        if (myEnemy.type == (int)Enemies.SKELLY)
                             createBoneParticles(myEnemy.position);
                         if (player.freezeEverythingActive == true)
                         {

@@ -138,7 +138,7 @@ namespace BloodBath
                 {
                     // Menu 1 is the main menu. Item 1 starts a new game from level 1. levelColor
                     // is set to opaque white, and the gameplay block fades its alpha.
-                    if ((player.currentMenu == 1 && player.currentItem == 1))
+                    if ((player.currentMenu == (int)EnumerationManager.Menu.Main && player.currentItem == (int)EnumerationManager.MenuMain.StartNewGame))
                     {
                         // The new level number is written before resetLevel so that resetLevel
                         // builds level 1.
@@ -148,7 +148,7 @@ namespace BloodBath
                         FXmenuSelect.Play(1f, 0.5f, 0f);
                         resetLevel();
                     }
-                    else if ((player.currentMenu == 2 && player.currentItem == 1))
+                    else if ((player.currentMenu == (int)EnumerationManager.Menu.ContinueGame && player.currentItem == (int)EnumerationManager.MenuContinueGame.LoadGame))
                     {
                         // Menu 2 item 1 loads a saved game. Loading is only allowed outside trial
                         // mode, and InitiateLoad runs before resetLevel so the reset uses the
@@ -171,7 +171,7 @@ namespace BloodBath
                             Guide.BeginShowMessageBox("Trial Limitation", "Saving and Loading is disabled in trial mode. Please purchase the full game.", choices, 0, MessageBoxIcon.Warning, null, null);
                         }
                     }
-                    else if ((player.currentMenu == 2 && player.currentItem == 2))
+                    else if ((player.currentMenu == (int)EnumerationManager.Menu.ContinueGame && player.currentItem == (int)EnumerationManager.MenuContinueGame.Return))
                     {
 
                         // "Back" items return to the main menu with the cursor on the entry that
@@ -179,10 +179,10 @@ namespace BloodBath
                         // restores currentItem 3.
                         FXmenuBarCreek.Play();
                         FXmenuSelect.Play(1f, 0.5f, 0f);
-                        player.currentMenu = 1;
-                        player.currentItem = 2;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.ContinueGame;
                     }
-                    else if ((player.currentMenu == 4 && player.currentItem == 1))
+                    else if ((player.currentMenu == (int)EnumerationManager.Menu.Options && player.currentItem == (int)EnumerationManager.MenuOptions.Music))
                     {
                         // Music toggle. MediaPlayer is stopped or restarted immediately, and
                         // musicOn is also checked elsewhere before any menu music is played.
@@ -199,66 +199,66 @@ namespace BloodBath
                             MediaPlayer.Play(SONGmenuMusic);
                         }
                     }
-                    else if ((player.currentMenu == 4 && player.currentItem == 2))
+                    else if ((player.currentMenu == (int)EnumerationManager.Menu.Options && player.currentItem == (int)EnumerationManager.MenuOptions.Return))
                     {
                         FXmenuBarCreek.Play();
                         FXmenuSelect.Play(1f, 0.5f, 0f);
-                        player.currentMenu = 1;
-                        player.currentItem = 3;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.Options;
                     }
 
-                    else if ((player.currentMenu == 5 && player.currentItem == 1))
+                    else if ((player.currentMenu == (int)EnumerationManager.Menu.QuitGame && player.currentItem == (int)EnumerationManager.MenuQuitGame.Return))
                     {
                         FXmenuSelect.Play(1f, 0.5f, 0f);
                         FXmenuBarCreek.Play();
-                        player.currentMenu = 1;
-                        player.currentItem = 4;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.Dashboard;
                     }
-                    else if ((player.currentMenu == 5 && player.currentItem == 2))
+                    else if ((player.currentMenu == (int)EnumerationManager.Menu.QuitGame && player.currentItem == (int)EnumerationManager.MenuQuitGame.Yes))
                     {
                         FXmenuSelect.Play(1f, 0.5f, 0f);
                         // Exit ends the game loop after this Update call returns.
                         this.Exit();
                     }
-                    else if ((player.currentMenu == 1 && player.currentItem == 1))
+                    else if ((player.currentMenu == (int)EnumerationManager.Menu.Main && player.currentItem == (int)EnumerationManager.MenuMain.StartNewGame))
                     {
                         FXmenuSelect.Play(1f, 0.5f, 0f);
                         FXmenuBarCreek.Play();
                         player.currentMenu = 10;
                     }
-                    else if ((player.currentMenu == 1 && player.currentItem == 2))
+                    else if ((player.currentMenu == (int)EnumerationManager.Menu.Main && player.currentItem == (int)EnumerationManager.MenuMain.ContinueGame))
                     {
 
                         FXmenuSelect.Play(1f, 0.5f, 0f);
                         FXmenuBarCreek.Play();
-                        player.currentMenu = 2;
-                        player.currentItem = 1;
+                        player.currentMenu = (int)EnumerationManager.Menu.ContinueGame;
+                        player.currentItem = (int)EnumerationManager.MenuContinueGame.LoadGame;
                     }
-                    else if ((player.currentMenu == 1 && player.currentItem == 3))
+                    else if ((player.currentMenu == (int)EnumerationManager.Menu.Main && player.currentItem == (int)EnumerationManager.MenuMain.Options))
                     {
 
                         FXmenuSelect.Play(1f, 0.5f, 0f);
                         FXmenuBarCreek.Play();
-                        player.currentMenu = 4;
-                        player.currentItem = 1;
+                        player.currentMenu = (int)EnumerationManager.Menu.Options;
+                        player.currentItem = (int)EnumerationManager.MenuOptions.Music;
                     }
-                    else if ((player.currentMenu == 1 && player.currentItem == 4))
+                    else if ((player.currentMenu == (int)EnumerationManager.Menu.Main && player.currentItem == (int)EnumerationManager.MenuMain.Dashboard))
                     {
 
                         FXmenuSelect.Play(1f, 0.5f, 0f);
                         FXmenuBarCreek.Play();
-                        player.currentMenu = 5;
-                        player.currentItem = 1;
+                        player.currentMenu = (int)EnumerationManager.Menu.QuitGame;
+                        player.currentItem = (int)EnumerationManager.MenuQuitGame.Return;
                     }
-                    else if ((player.currentMenu == 1 && player.currentItem == 5))
+                    else if ((player.currentMenu == (int)EnumerationManager.Menu.Main && player.currentItem == (int)EnumerationManager.MenuMain.BuyGame))
                     {
 
                         // Item 5 only exists in trial mode (see the wrap rules below). It opens
                         // the marketplace for the controlling profile, or explains why that
                         // profile cannot buy.
                         FXmenuSelect.Play(1f, 0.5f, 0f);
-                        player.currentMenu = 1;
-                        player.currentItem = 5;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.BuyGame;
                         player.padTimer = 0;
                         FXmenuSelect.Play();
                         // CanPlayerBuyGame decides whether the marketplace can be shown for this
@@ -279,8 +279,8 @@ namespace BloodBath
 
                                 // Show the message box will full parameters            
                                 Guide.BeginShowMessageBox("Live Profile Required", "This Profile Is Not Able To Buy Content From The Marketplace. Please Select 'Unlock' With A Live Enabled Profile.", choices, 0, MessageBoxIcon.Warning, null, null);
-                                player.currentMenu = 1;
-                                player.currentItem = 5;
+                                player.currentMenu = (int)EnumerationManager.Menu.Main;
+                                player.currentItem = (int)EnumerationManager.MenuMain.BuyGame;
                                 player.padTimer = 0;
                             }
 
@@ -298,27 +298,27 @@ namespace BloodBath
                 // cannot match in the same frame.
                 if (padState.IsButtonDown(Buttons.B) && lastPadState.IsButtonUp(Buttons.B)) //red b or o but clicked
                 {
-                    if (player.currentMenu == 2)
+                    if (player.currentMenu == (int)EnumerationManager.Menu.ContinueGame)
                     {
                         FXmenuBarCreek.Play();
                         FXmenuSelect.Play(1f, 0.5f, 0f);
-                        player.currentMenu = 1;
-                        player.currentItem = 2;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.ContinueGame;
                     }
-                    if (player.currentMenu == 4)
+                    if (player.currentMenu == (int)EnumerationManager.Menu.Options)
                     {
                         FXmenuBarCreek.Play();
                         FXmenuSelect.Play(1f, 0.5f, 0f);
-                        player.currentMenu = 1;
-                        player.currentItem = 3;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.Options;
                     }
 
-                    else if (player.currentMenu == 5)
+                    else if (player.currentMenu == (int)EnumerationManager.Menu.QuitGame)
                     {
                         FXmenuBarCreek.Play();
                         FXmenuSelect.Play(1f, 0.5f, 0f);
-                        player.currentMenu = 1;
-                        player.currentItem = 4;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.Dashboard;
                     }
                 }
 
@@ -374,7 +374,7 @@ namespace BloodBath
                 // In trial mode the main menu gets a fifth item (unlock), so the wrap range is
                 // 1..5 instead of 1..4. Wrapping runs after input so an out-of-range value never
                 // reaches drawing.
-                if (player.currentMenu == 1)
+                if (player.currentMenu == (int)EnumerationManager.Menu.Main)
                 {
                     if (!Guide.IsTrialMode)
                     {
@@ -396,7 +396,7 @@ namespace BloodBath
 
                 // Submenus 2, 4, 5 and 10 each have two items and wrap 1..2, so stepping past
                 // either end lands on the other item.
-                if (player.currentMenu == 2)
+                if (player.currentMenu == (int)EnumerationManager.Menu.ContinueGame)
                 {
                     if (player.currentItem > 2)
                         player.currentItem = 1;
@@ -418,7 +418,7 @@ namespace BloodBath
                     if (player.currentItem < 1)
                         player.currentItem = 2;
                 }
-                if (player.currentMenu == 4)
+                if (player.currentMenu == (int)EnumerationManager.Menu.Options)
                 {
                     if (player.currentItem > 2)
                         player.currentItem = 1;
@@ -427,7 +427,7 @@ namespace BloodBath
                         player.currentItem = 2;
                 }
 
-                if (player.currentMenu == 5)
+                if (player.currentMenu == (int)EnumerationManager.Menu.QuitGame)
                 {
                     if (player.currentItem > 2)
                         player.currentItem = 1;
@@ -545,7 +545,7 @@ namespace BloodBath
                 // restored for gameplay, and preset 3 is used for the menus.
                 if (padState.IsButtonDown(Buttons.A) && lastPadState.IsButtonUp(Buttons.A)) //yes paused
                 {
-                    if (player.currentItem == 1)
+                    if (player.currentItem == (int)EnumerationManager.MenuPause.Unpause)
                     {
                         FXmenuBarCreek.Play();
                         bloom.Settings = BloomSettings.PresetSettings[1];
@@ -555,7 +555,7 @@ namespace BloodBath
                     }
 
 
-                    if (player.currentItem == 2)
+                    if (player.currentItem == (int)EnumerationManager.MenuPause.Return)
                     {
                         player.curtainColor.A = 255;
                         bloom.Settings = BloomSettings.PresetSettings[3];
@@ -567,8 +567,8 @@ namespace BloodBath
                         // Quitting resets the cursor to the top of the main menu, so the main menu
                         // does not open on a stale pause-menu item.
                         player.gameState = "Menu";
-                        player.currentItem = 1;
-                        player.currentMenu = 1;
+                        player.currentItem = (int)EnumerationManager.MenuMain.StartNewGame;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
                     }
                 }
 
@@ -583,7 +583,7 @@ namespace BloodBath
 
 
                 // The pause menu is menu 15, with two items that wrap 1..2.
-                if (player.currentMenu == 15)
+                if (player.currentMenu == (int)EnumerationManager.Menu.Pause)
                 {
                     if (player.currentItem > 2)
                         player.currentItem = 1;
@@ -596,7 +596,7 @@ namespace BloodBath
                 // positions.
                 foreach (MenuBar bar in myMenuBarList)
                 {
-                    if (bar.menuNumber == 15)
+                    if (bar.menuNumber == (int)EnumerationManager.Menu.Pause)
                     {
 
 
@@ -635,7 +635,7 @@ namespace BloodBath
                 // next time the game pauses.
                 foreach (MenuBar bar in myMenuBarList)
                 {
-                    if (bar.menuNumber == 15)
+                    if (bar.menuNumber == (int)EnumerationManager.Menu.Pause)
                     {
                         if (bar.position.X > -500)
                             bar.position.X -= 10;
@@ -771,8 +771,8 @@ namespace BloodBath
                         FXfireInstance.Stop();
                     }
                     FXmenuBarCreek.Play();
-                    player.currentMenu = 15;
-                    player.currentItem = 1;
+                    player.currentMenu = (int)EnumerationManager.Menu.Pause;
+                    player.currentItem = (int)EnumerationManager.MenuPause.Unpause;
                     player.gamePaused = true;
                     FXmenuSelect.Play();
                 }
@@ -1352,12 +1352,12 @@ namespace BloodBath
 
                             // Six slots, 0 to 5, are cleared and refilled from the short list. A
                             // slot value of 0 means empty, so perk numbers must start at 1.
-                            player.perkSlot0 = 0;
-                            player.perkSlot1 = 0;
-                            player.perkSlot2 = 0;
-                            player.perkSlot3 = 0;
-                            player.perkSlot4 = 0;
-                            player.perkSlot5 = 0;
+                            player.perkSlot0 = (int)Perks.NONE;
+                            player.perkSlot1 = (int)Perks.NONE;
+                            player.perkSlot2 = (int)Perks.NONE;
+                            player.perkSlot3 = (int)Perks.NONE;
+                            player.perkSlot4 = (int)Perks.NONE;
+                            player.perkSlot5 = (int)Perks.NONE;
                             myPerkShortList.Clear();
                             addPerksToUpgradeMenu();
 
@@ -1377,12 +1377,12 @@ namespace BloodBath
                             // advance past one empty slot, and the tests run in ascending order,
                             // so a run of empty slots at the start is skipped.
                             player.perkMenuNumber = 0;
-                            if (player.perkMenuNumber == 0 && player.perkSlot0 == 0) player.perkMenuNumber += 1;
-                            if (player.perkMenuNumber == 1 && player.perkSlot1 == 0) player.perkMenuNumber += 1;
-                            if (player.perkMenuNumber == 2 && player.perkSlot2 == 0) player.perkMenuNumber += 1;
-                            if (player.perkMenuNumber == 3 && player.perkSlot3 == 0) player.perkMenuNumber += 1;
-                            if (player.perkMenuNumber == 4 && player.perkSlot4 == 0) player.perkMenuNumber += 1;
-                            if (player.perkMenuNumber == 5 && player.perkSlot5 == 0) player.perkMenuNumber += 1;
+                            if (player.perkMenuNumber == 0 && player.perkSlot0 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                            if (player.perkMenuNumber == 1 && player.perkSlot1 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                            if (player.perkMenuNumber == 2 && player.perkSlot2 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                            if (player.perkMenuNumber == 3 && player.perkSlot3 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                            if (player.perkMenuNumber == 4 && player.perkSlot4 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                            if (player.perkMenuNumber == 5 && player.perkSlot5 == (int)Perks.NONE) player.perkMenuNumber += 1;
 
 
                             foreach (Perk showDescripPerk in myPerkShortList)
@@ -1960,12 +1960,12 @@ namespace BloodBath
                         // Moving down skips empty slots in ascending order. Up movement mirrors
                         // this in descending order, so each direction keeps its own order.
                         player.perkMenuNumber++;
-                        if (player.perkMenuNumber == 0 && player.perkSlot0 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 1 && player.perkSlot1 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 2 && player.perkSlot2 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 3 && player.perkSlot3 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 4 && player.perkSlot4 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 5 && player.perkSlot5 == 0) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 0 && player.perkSlot0 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 1 && player.perkSlot1 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 2 && player.perkSlot2 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 3 && player.perkSlot3 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 4 && player.perkSlot4 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 5 && player.perkSlot5 == (int)Perks.NONE) player.perkMenuNumber += 1;
 
                         foreach (Perk showDescripPerk in myPerkShortList)
                         {
@@ -1983,12 +1983,12 @@ namespace BloodBath
                     {
                         FXmenuMove.Play(1f, 0.55f, 0f);
                         player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 5 && player.perkSlot5 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 4 && player.perkSlot4 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 3 && player.perkSlot3 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 2 && player.perkSlot2 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 1 && player.perkSlot1 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 0 && player.perkSlot0 == 0) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 5 && player.perkSlot5 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 4 && player.perkSlot4 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 3 && player.perkSlot3 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 2 && player.perkSlot2 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 1 && player.perkSlot1 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 0 && player.perkSlot0 == (int)Perks.NONE) player.perkMenuNumber -= 1;
 
                         foreach (Perk showDescripPerk in myPerkShortList)
                         {
@@ -2004,12 +2004,12 @@ namespace BloodBath
                     {
                         FXmenuMove.Play(1f, 0.55f, 0f);
                         player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 5 && player.perkSlot5 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 4 && player.perkSlot4 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 3 && player.perkSlot3 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 2 && player.perkSlot2 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 1 && player.perkSlot1 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 0 && player.perkSlot0 == 0) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 5 && player.perkSlot5 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 4 && player.perkSlot4 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 3 && player.perkSlot3 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 2 && player.perkSlot2 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 1 && player.perkSlot1 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 0 && player.perkSlot0 == (int)Perks.NONE) player.perkMenuNumber -= 1;
 
                         foreach (Perk showDescripPerk in myPerkShortList)
                         {
@@ -2027,12 +2027,12 @@ namespace BloodBath
                         FXmenuMove.Play(1f, 0.5f, 0f);
 
                         player.perkMenuNumber++;
-                        if (player.perkMenuNumber == 0 && player.perkSlot0 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 1 && player.perkSlot1 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 2 && player.perkSlot2 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 3 && player.perkSlot3 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 4 && player.perkSlot4 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 5 && player.perkSlot5 == 0) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 0 && player.perkSlot0 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 1 && player.perkSlot1 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 2 && player.perkSlot2 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 3 && player.perkSlot3 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 4 && player.perkSlot4 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 5 && player.perkSlot5 == (int)Perks.NONE) player.perkMenuNumber += 1;
 
                         foreach (Perk showDescripPerk in myPerkShortList)
                         {
@@ -2051,12 +2051,12 @@ namespace BloodBath
                     if (player.perkMenuNumber > myPerkShortList.Count - 1)
                     {
                         player.perkMenuNumber = 0;
-                        if (player.perkMenuNumber == 0 && player.perkSlot0 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 1 && player.perkSlot1 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 2 && player.perkSlot2 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 3 && player.perkSlot3 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 4 && player.perkSlot4 == 0) player.perkMenuNumber += 1;
-                        if (player.perkMenuNumber == 5 && player.perkSlot5 == 0) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 0 && player.perkSlot0 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 1 && player.perkSlot1 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 2 && player.perkSlot2 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 3 && player.perkSlot3 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 4 && player.perkSlot4 == (int)Perks.NONE) player.perkMenuNumber += 1;
+                        if (player.perkMenuNumber == 5 && player.perkSlot5 == (int)Perks.NONE) player.perkMenuNumber += 1;
 
                         foreach (Perk showDescripPerk in myPerkShortList)
                         {
@@ -2071,12 +2071,12 @@ namespace BloodBath
                     if (player.perkMenuNumber < 0)
                     {
                         player.perkMenuNumber = myPerkShortList.Count - 1;
-                        if (player.perkMenuNumber == 5 && player.perkSlot5 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 4 && player.perkSlot4 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 3 && player.perkSlot3 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 2 && player.perkSlot2 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 1 && player.perkSlot1 == 0) player.perkMenuNumber -= 1;
-                        if (player.perkMenuNumber == 0 && player.perkSlot0 == 0) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 5 && player.perkSlot5 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 4 && player.perkSlot4 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 3 && player.perkSlot3 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 2 && player.perkSlot2 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 1 && player.perkSlot1 == (int)Perks.NONE) player.perkMenuNumber -= 1;
+                        if (player.perkMenuNumber == 0 && player.perkSlot0 == (int)Perks.NONE) player.perkMenuNumber -= 1;
 
                         foreach (Perk showDescripPerk in myPerkShortList)
                         {
@@ -2345,8 +2345,8 @@ namespace BloodBath
 
                     if (padState.IsButtonDown(Buttons.A) && lastPadState.IsButtonUp(Buttons.A))
                     {
-                        player.currentMenu = 1;
-                        player.currentItem = 1;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.StartNewGame;
                         player.padTimer = 0;
                         player.curtainColor.A = 255;
 
@@ -2357,8 +2357,8 @@ namespace BloodBath
 
                     if (padState.IsButtonDown(Buttons.B) && lastPadState.IsButtonUp(Buttons.B))
                     {
-                        player.currentMenu = 1;
-                        player.currentItem = 1;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.StartNewGame;
                         player.padTimer = 0;
                         player.curtainColor.A = 255;
 
@@ -2369,8 +2369,8 @@ namespace BloodBath
 
                     if (padState.IsButtonDown(Buttons.X) && lastPadState.IsButtonUp(Buttons.X))
                     {
-                        player.currentMenu = 1;
-                        player.currentItem = 1;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.StartNewGame;
                         player.padTimer = 0;
                         player.curtainColor.A = 255;
 
@@ -2381,8 +2381,8 @@ namespace BloodBath
 
                     if (padState.IsButtonDown(Buttons.Y) && lastPadState.IsButtonUp(Buttons.Y))
                     {
-                        player.currentMenu = 1;
-                        player.currentItem = 1;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.StartNewGame;
                         player.padTimer = 0;
                         player.curtainColor.A = 255;
 
@@ -2393,8 +2393,8 @@ namespace BloodBath
 
                     if (padState.IsButtonDown(Buttons.Start) && lastPadState.IsButtonUp(Buttons.Start))
                     {
-                        player.currentMenu = 1;
-                        player.currentItem = 1;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.StartNewGame;
                         player.padTimer = 0;
                         player.curtainColor.A = 255;
 
@@ -2405,8 +2405,8 @@ namespace BloodBath
 
                     if (padState.IsButtonDown(Buttons.Back) && lastPadState.IsButtonUp(Buttons.Back))
                     {
-                        player.currentMenu = 1;
-                        player.currentItem = 1;
+                        player.currentMenu = (int)EnumerationManager.Menu.Main;
+                        player.currentItem = (int)EnumerationManager.MenuMain.StartNewGame;
                         player.padTimer = 0;
                         player.curtainColor.A = 255;
 
