@@ -18,7 +18,7 @@ namespace BloodBath
 
     public enum Animations { PULSING = 2 }
     public enum Enemies { SKELLY = 1, ZOMBIE, SPIDERBLACK, SPIDERGREEN, SPIDERRED }
-    public enum Weapons { BULLET4 = 4, GUIDEDROCKET, PLASMA, SHOTROCKET, ACTIVEBONUS = 12 }
+    public enum Weapons { FLAMETHROWER = 4, GUIDEDROCKET, PLASMA, SHOTROCKET, ACTIVEBONUS = 12 }
     public enum Perks { NONE = 0 }
     public enum MenuNumbers { PAUSE = 15 }
     public enum MenuItems { BACK = 0 }

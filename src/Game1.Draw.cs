@@ -24,8 +24,8 @@ namespace BloodBath
             GraphicsDevice.Clear(Color.Black);
 
 
-            Int32 x, y;
-            Int32 i;
+            int x, y;
+            int i;
 
 
             // Each game state is matched by an exact string, and the blocks are separate ifs, so a
@@ -298,7 +298,7 @@ namespace BloodBath
                 foreach (Bullet b in myBulletList)
                 {
                     //draw rocket light
-                    if (b.type != (int)Weapons.BULLET4 && b.type != (int)Weapons.PLASMA && b.type != (int)Weapons.GUIDEDROCKET && b.type != (int)Weapons.SHOTROCKET)
+                    if (b.type != (int)Weapons.FLAMETHROWER && b.type != (int)Weapons.PLASMA && b.type != (int)Weapons.GUIDEDROCKET && b.type != (int)Weapons.SHOTROCKET)
                         spriteBatch.Draw(TEXrocketLight, new Vector2(b.position.X + 5, b.position.Y + 5), null, new Color(255, 255, 255, 100), b.rotation, new Vector2(50, 50), b.rocketLightScale, SpriteEffects.None, 0);
 
                     if (b.type == (int)Weapons.SHOTROCKET)
@@ -318,7 +318,7 @@ namespace BloodBath
                     spriteBatch.Draw(b.texture, b.position, null, b.color, b.visualRotation, b.origin, b.scale, SpriteEffects.None, 0);
 
                     //flamethrower bullets get a second sprite at half scale
-                    if (b.type == (int)Weapons.BULLET4)
+                    if (b.type == (int)Weapons.FLAMETHROWER)
                     {
                         // The half-scale copy drawn additively makes a brighter core inside each
                         // flame.

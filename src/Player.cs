@@ -84,7 +84,7 @@ namespace BloodBath
         public Color menuColor = new Color(0, 255, 255, 255);
         public Color pickupColor = new Color(0, 255, 255, 255);
         /// <summary>
-        /// Sign of the pulse direction applied to menuColor, 1 or -1.
+        /// Which way the menuColor pulse runs: 1 raises G and B, 2 lowers them.
         /// </summary>
         public int menuColorDirection = 1;
 
